@@ -22,6 +22,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using Uzytkownicy = SelroTro.ObiektyDanych.CLUzytkownik;
 using Zwrotnica = SelroTro.Zwrotnica;
 
@@ -202,7 +203,7 @@ namespace SelroTro.TabelaObrotow
             _prefixes = [.. new Zwrotnica.ZWArtykul().ZwrocPrefiksy(_opiekunProdId)];
             _turnoversRepository = new TurnoversRepository(new MarginAdjuster());
             _worthInfoRepository = new WorthInfoRepository();
-            _turnoversExportRepository = new TurnoversExportRepository();
+            _turnoversExportRepository = new TurnoversExportRepository(new MarginAdjuster());
 
             // Users without the right to handle all contractors are limited to their own
             // contractors. A null value means no such limit.

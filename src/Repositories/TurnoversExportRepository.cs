@@ -1,96 +1,158 @@
-using SelroTro.TabelaObrotow.Models;
+using System;
+using System.Linq;
 using SelroTro.TabelaObrotow.Models.Contractor;
 using SelroTro.TabelaObrotow.Models.TurnoverInfo;
 using SelroTro.TabelaObrotow.Repositories.Abstraction;
 using SelroTro.TabelaObrotow.Repositories.Parameters;
+using SelroTro.TabelaObrotow.Services.Abstraction;
+using SelroTro.TabelaObrotow.Services.Parameters;
 using SelroTro.Zwrotnica;
-using System.Linq;
 
 namespace SelroTro.TabelaObrotow.Repositories
 {
     /// <summary>
-    /// Parses pipe-delimited export rows into typed records for contractor and stock turnovers.
+    /// Export queries. Unlike TurnoversRepository, the service margin is always applied, with no
+    /// flag.
     /// </summary>
     internal class TurnoversExportRepository : ITurnoversExportRepository
     {
-        private readonly ZWObroty _dataContext;
+        private readonly IMarginAdjuster _marginAdjuster;
+        private readonly ZWObroty _zwObroty;
 
-        public TurnoversExportRepository()
+        public TurnoversExportRepository(IMarginAdjuster marginAdjuster)
         {
-            _dataContext = new ZWObroty();
+            _marginAdjuster = marginAdjuster;
+            _zwObroty = new ZWObroty();
         }
 
-        public ContractorTurnoversExportInfo[] GetContractorTurnoversForExport(TurnoversBasicParams basicParams, int managerId, int? supervisorId)
+        public ContractorTurnoversExportInfo[] GetContractorTurnoversForExport(TurnoversBasicParams basicParams,
+            int managerId, int? supervisorId)
         {
-            // The two 'W' arguments are passed the same for both exports.
-            return _dataContext
-                .ZwrocObrotyKontrahentowEksport(basicParams.FromDate, basicParams.ToDate, basicParams.BranchId, basicParams.DepotId, managerId, supervisorId, 'W', 'W')
+            // Field layout is abbreviation|net|gross|margin|quantity|full name|VAT|company|country
+            // type|city|route code. Eleven fields are required; fewer throws
+            // IndexOutOfRangeException.
+            ContractorTurnoversExportInfo[] result = _zwObroty.ZwrocObrotyEksportNew(
+                    basicParams.FromDate,
+                    basicParams.ToDate,
+                    basicParams.BranchId,
+                    basicParams.DepotId,
+                    managerId,
+                    supervisorId)
                 .Select(x =>
                 {
-                    // Row layout: 0 basic info, 1 net, 2 gross, 3 margin, 4 quantity; a missing
-                    // field throws when indexed.
-                    var splittedData = x.Split('|');
-                    // The first field holds contractor details separated by '$': 0 abbreviation, 1
-                    // company name, 2 city, 3 route code, 4 country type, 5 full name, 6 VAT
-                    // number.
-                    var basicInfo = splittedData.First().Split('$');
+                    string[] turnoverDetails = x.Split('|');
 
-                    var address = new ContractorAddress
-                    {
-                        City = basicInfo[2],
-                        CountryType = basicInfo[4],
-                    };
-
-                    var deliveryInfo = new DeliveryInfo
-                    {
-                        RouteCode = basicInfo[3],
-                    };
-
-                    var contractor = new ContractorProfile
-                    {
-                        Abbreviation = basicInfo[0],
-                        CompanyName = basicInfo[1],
-                        FullName = basicInfo[5],
-                        VatNumber = basicInfo[6],
-                        Address = address,
-                        DeliveryInfo = deliveryInfo,
-                    };
-
-                    // decimal.Parse uses the current culture, so the decimal separator in the data
-                    // must match it or parsing throws.
                     return new ContractorTurnoversExportInfo
                     {
-                        Quantity = decimal.Parse(splittedData[4]),
-                        ContractorProfile = contractor,
-                        BasicInfo = new TurnoverBasis
+                        Quantity = decimal.Parse(turnoverDetails[4]),
+                        BasicInfo =
                         {
-                            WorthInfo = new WorthInfo { NetWorth = decimal.Parse(splittedData[1]), GrossWorth = decimal.Parse(splittedData[2]) },
-                            Margin = decimal.Parse(splittedData[3])
+                            WorthInfo =
+                            {
+                                NetWorth = decimal.Parse(turnoverDetails[1]),
+                                GrossWorth = decimal.Parse(turnoverDetails[2])
+                            },
+                            Margin = decimal.Parse(turnoverDetails[3])
+                        },
+                        ContractorProfile =
+                        {
+                            Abbreviation = turnoverDetails[0],
+                            FullName = turnoverDetails[5],
+                            VatNumber = turnoverDetails[6],
+                            CompanyName = turnoverDetails[7],
+                            Address =
+                        {
+                            CountryType = turnoverDetails[8],
+                            City = turnoverDetails[9]
+                        },
+                            DeliveryInfo =
+                        {
+                            RouteCode = turnoverDetails[10]
+                        }
                         }
                     };
-                }).ToArray();
+                })
+                .ToArray();
+
+            // Prefix is empty because the export rows are per contractor. The same parameter
+            // object is passed unchanged to every row.
+            MarginAdjusterParams marginAdjusterParams = new MarginAdjusterParams
+            {
+                BranchId = basicParams.BranchId,
+                DepotId = basicParams.DepotId,
+                FromDate = basicParams.FromDate,
+                ToDate = basicParams.ToDate,
+                ManagerId = managerId,
+                SupervisorId = supervisorId,
+                Prefix = string.Empty
+            };
+
+            foreach (ContractorTurnoversExportInfo turnover in result)
+            {
+                turnover.BasicInfo.Margin = _marginAdjuster.IncludeServiceMargin(
+                    marginAdjusterParams,
+                    turnover.BasicInfo.Margin);
+            }
+
+            return result;
         }
 
-        public StockTurnoversExportInfo[] GetStockTurnoversForExport(TurnoversBasicParams basicParams, int managerId, int? supervisorId)
+        public StockTurnoversExportInfo[] GetStockTurnoversForExport(
+            TurnoversBasicParams basicParams,
+            int managerId,
+            int? supervisorId)
         {
-            return _dataContext
-                .ZwrocObrotyPrefiksowEksport(basicParams.FromDate, basicParams.ToDate, basicParams.BranchId, basicParams.DepotId, managerId, supervisorId, 'W', 'W')
+            // Field layout is prefix|net|gross|margin|quantity.
+            StockTurnoversExportInfo[] result = _zwObroty.ZwrocObrotySumaPrefiksyRozszerzone(
+                    basicParams.FromDate,
+                    basicParams.ToDate,
+                    basicParams.BranchId,
+                    basicParams.DepotId,
+                    managerId,
+                    supervisorId)
                 .Select(x =>
                 {
-                    // Row layout: 0 prefix, 1 net, 2 gross, 3 margin, 4 quantity, same numeric
-                    // positions as the contractor export.
-                    var splittedData = x.Split('|');
+                    string[] turnoverDetails = x.Split('|');
                     return new StockTurnoversExportInfo
                     {
-                        Prefix = splittedData[0],
-                        Quantity = decimal.Parse(splittedData[4]),
-                        BasicInfo = new TurnoverBasis
+                        Prefix = turnoverDetails[0],
+                        Quantity = decimal.Parse(turnoverDetails[4]),
+                        BasicInfo =
                         {
-                            WorthInfo = new WorthInfo { NetWorth = decimal.Parse(splittedData[1]), GrossWorth = decimal.Parse(splittedData[2]) },
-                            Margin = decimal.Parse(splittedData[3])
+                            WorthInfo =
+                            {
+                                NetWorth = decimal.Parse(turnoverDetails[1]),
+                                GrossWorth = decimal.Parse(turnoverDetails[2])
+                            },
+                            Margin = decimal.Parse(turnoverDetails[3])
                         }
                     };
-                }).ToArray();
+                })
+                .ToArray();
+
+            // Each row is one prefix, so the per-row variant of the adjuster is used, changing only
+            // the prefix for each row. ContractorId stays at 0.
+            MarginAdjusterParams marginAdjusterParams = new MarginAdjusterParams
+            {
+                BranchId = basicParams.BranchId,
+                DepotId = basicParams.DepotId,
+                FromDate = basicParams.FromDate,
+                ToDate = basicParams.ToDate,
+                ManagerId = managerId,
+                SupervisorId = supervisorId,
+                ContractorId = 0,
+                Prefix = string.Empty
+            };
+
+            foreach (StockTurnoversExportInfo turnover in result)
+            {
+                marginAdjusterParams.Prefix = turnover.Prefix;
+                turnover.BasicInfo.Margin = _marginAdjuster.IncludeServiceMargin(
+                    marginAdjusterParams,
+                    turnover.BasicInfo.Margin);
+            }
+
+            return result;
         }
     }
 }
