@@ -14,8 +14,21 @@ namespace SelroTro.TabelaObrotow
       Application.EnableVisualStyles();
       // This must run before the first window is created.
       Application.SetCompatibleTextRenderingDefault(false);
-      // The application opens with FmObroty as its main window.
-      Application.Run(new FmObroty());      
+      Application.Run(CreateHostWindow());
+    }
+
+    /// <summary>
+    /// The module runs as an MDI child of its host; this window does the host's part: it opens
+    /// the module with FmObroty(object), as the host does, and the archive from its menu.
+    /// </summary>
+    internal static Form CreateHostWindow()
+    {
+      Form host = new Form { Text = "Tabela obrotów", IsMdiContainer = true, WindowState = FormWindowState.Maximized };
+      host.MainMenuStrip = new MenuStrip();
+      host.MainMenuStrip.Items.Add("Obroty archiwalne", null, (s, e) => new FmObrotyArchiwalne { MdiParent = host }.Show());
+      host.Controls.Add(host.MainMenuStrip);
+      host.Load += (s, e) => new FmObroty(new object()) { MdiParent = host, WindowState = FormWindowState.Maximized }.Show();
+      return host;
     }
   }
 }
