@@ -223,7 +223,8 @@ namespace SelroTro.TabelaObrotow
             // fills controls and reads _dateMin, which the calendar rows are built from.
             Init();
 
-            if (salesmenComboBox.Items.Count > 0)
+            // Selecting the total lifts the salesman limit, so only a user who sees the filter gets it.
+            if (showSellers && salesmenComboBox.Items.Count > 0)
                 salesmenComboBox.SelectedIndex = 0;
 
             turnoverDetailsGroupingComboBox.SelectedIndex = 0;

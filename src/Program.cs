@@ -23,7 +23,7 @@ namespace SelroTro.TabelaObrotow
     /// </summary>
     internal static Form CreateHostWindow()
     {
-      Form host = new Form { Text = "Tabela obrotów", IsMdiContainer = true, WindowState = FormWindowState.Maximized };
+      Form host = new Form { Text = "Tabela obrotów", IsMdiContainer = true, Size = new System.Drawing.Size(1360, 880), WindowState = FormWindowState.Maximized };
       host.MainMenuStrip = new MenuStrip();
       host.MainMenuStrip.Items.Add("Obroty archiwalne", null, (s, e) => new FmObrotyArchiwalne { MdiParent = host }.Show());
       host.Controls.Add(host.MainMenuStrip);
