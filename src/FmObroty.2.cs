@@ -360,10 +360,10 @@ namespace SelroTro.TabelaObrotow
 
             turnoversDetailsTable.Columns.AddRange(GetColumnHeadersForTurnoverDetailsList());
 
-            // The scroll range is the prefix count plus one page, minus _iloscKolGl. For example,
-            // 10 prefixes, a LargeChange of 4 and _iloscKolGl of 4 give a Maximum of 10. A
-            // negative result is clamped to 0 so the scrollbar never gets an invalid range.
-            var value = _prefixes.Count + turnoversDetailsPrefixesHorizontalScroll.LargeChange - _iloscKolGl;
+            // The scroll range is the prefix count plus one page, minus the four prefix columns
+            // shown at a time. For example, 10 prefixes and a LargeChange of 4 give a Maximum of
+            // 10. A negative result is clamped to 0 so the scrollbar never gets an invalid range.
+            var value = _prefixes.Count + turnoversDetailsPrefixesHorizontalScroll.LargeChange - TurnoversConsts.PrefixesQuantity;
             turnoversDetailsPrefixesHorizontalScroll.Minimum = 0;
             turnoversDetailsPrefixesHorizontalScroll.Maximum = value > 0 ? value : 0;
             turnoversDetailsTable.EndUpdate();
