@@ -274,9 +274,9 @@ namespace SelroTro.TabelaObrotow
         }
 
         /// <summary>
-        /// The window runs from _selectedFromDate to _selectedToDate. For a year it ends on 1
-        /// January of the next year, and for a month on the first day of the next month. For a
-        /// single day both ends are the same date.
+        /// The window runs from _selectedFromDate to _selectedToDate, both days included. For a
+        /// year it ends on 31 December, and for a month on its last day, as the calendar rows do.
+        /// For a single day both ends are the same date.
         /// </summary>
         private void UpdateSelectedDates(ContainerListViewItem selectedItem)
         {
@@ -295,7 +295,7 @@ namespace SelroTro.TabelaObrotow
                     break;
                 case CalendarHierarchy.Years:
                     fromDate = new DateTime(int.Parse(selectedItem.Text), 1, 1);
-                    toDate = fromDate.AddYears(1);
+                    toDate = fromDate.GetLastDayOfYear();
                     break;
                 case CalendarHierarchy.Months:
                     // The month number comes from the item's position under its year, not from its
@@ -303,7 +303,7 @@ namespace SelroTro.TabelaObrotow
                     // calendar order, one per month from January.
                     fromDate = new DateTime(int.Parse(selectedItem.ParentItem.Text),
                         selectedItem.ParentItem.Items.IndexOf(selectedItem) + 1, 1);
-                    toDate = fromDate.AddMonths(1);
+                    toDate = fromDate.GetLastDayOfMonth();
                     break;
                 case CalendarHierarchy.Days:
                     var monthItem = selectedItem.ParentItem;
