@@ -640,6 +640,11 @@ namespace SelroTro.TabelaObrotow
                     turnoversDetailsByContractorExtendedInfos, contractorTurnoversByPrefix, column);
             }
 
+            // The sum column, left out of the prefix columns above, takes each contractor's total.
+            SetStockTurnoverInfoValuesForTurnoverDetailsTableContractors(turnoverDetailsRows,
+                turnoversDetailsByContractorExtendedInfos, contractorTurnoversByPrefix,
+                turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - _iloscKolGl]);
+
             var sum = GetSumByTurnoverDetailsFilter();
             sumRow.SubItems[turnoversDetailsTable.Columns.Count - (_iloscKolGl)].Text = sum;
 
