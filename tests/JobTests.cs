@@ -139,10 +139,11 @@ namespace SelroTro.TabelaObrotow.Tests
             Calendar(table).Items[0].Selected = true;
             Assert.False(details.Columns[PotentialMp].Visible);
 
-            // Hiding the empty rows keeps the contractors that sold in the period (K003 in branch 2).
+            // Hiding the empty rows keeps the contractors that sold in the branch, depot and period:
+            // K003 sold only in branch 2.
             CheckBox hideEmpty = TestData.Find<CheckBox>(table, "hideEmptyTurnoversCheckBox");
             hideEmpty.Checked = true;
-            Assert.Equal(new[] { "K001", "K002", "K003" }, details.Items[0].Items.Cast<ContainerListViewItem>().Where(x => x.Visible).Select(x => x.Text));
+            Assert.Equal(new[] { "K001", "K002" }, details.Items[0].Items.Cast<ContainerListViewItem>().Where(x => x.Visible).Select(x => x.Text));
             hideEmpty.Checked = false;
             Assert.Equal(102, details.Items[0].Items.Count);
 

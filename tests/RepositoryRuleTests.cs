@@ -117,16 +117,17 @@ namespace SelroTro.TabelaObrotow.Tests
             AssertFigures(all[1].BasicInfo, 60m, 73.8m, 11m);
             Assert.Equal(7m, all[1].Quantity);
 
-            // Manager 2 (FIL, OPO, ZAR): the contractor-and-prefix query, same layout.
-            TurnoversDetailsByContractorExtendedInfo[] managed = repository.GetContractorExtendedTurnovers(period, contractors, 2, null, false);
-            Assert.Equal(new[] { 0m, 60m, 400m }, managed.Select(x => x.BasicInfo.WorthInfo.NetWorth));
-            Assert.Equal(1000m, managed[0].PotentialMp);
-            Assert.Equal(12000m, managed[0].PotentialTotal);
+            // Manager 1 (AKU, OLE): the contractor-and-prefix query, same layout; only K001 sold on them.
+            TurnoversDetailsByContractorExtendedInfo managed = repository.GetContractorExtendedTurnovers(period, contractors, 1, null, false).Single();
+            Assert.Equal(1, managed.ContractorId);
+            AssertFigures(managed.BasicInfo, 300m, 369m, 70m);
+            Assert.Equal(1000m, managed.PotentialMp);
+            Assert.Equal(12000m, managed.PotentialTotal);
 
             // Services: K001 AKU 40 (manager 1), K002 FIL 20, K003 OPO 15 (manager 2).
             Assert.Equal(new[] { 110m, 31m, 95m },
                 repository.GetContractorExtendedTurnovers(period, contractors, 0, null, true).Select(x => x.BasicInfo.Margin));
-            Assert.Equal(new[] { 0m, 31m, 95m },
+            Assert.Equal(new[] { 31m, 95m },
                 repository.GetContractorExtendedTurnovers(period, contractors, 2, null, true).Select(x => x.BasicInfo.Margin));
         }
 

@@ -74,7 +74,8 @@ namespace SelroTro.Zwrotnica
         }
 
         /// <summary>
-        /// "id|net|gross|margin|qty|potentialTotal|potentialMp" per contractor of the list.
+        /// "id|net|gross|margin|qty|potentialTotal|potentialMp" per contractor of the list that has
+        /// sales lines in the filtered set, as a sum grouped by contractor answers.
         /// </summary>
         public string[] ZwrocObrotySumaKontrahent(int[] kontrahenci, int? opiekun, DateTime dataOd, DateTime dataDo, int filia, int magazyn, char rodzaj, bool potencjaly)
         {
@@ -247,6 +248,7 @@ namespace SelroTro.Zwrotnica
         {
             ILookup<int, Obrot> wgKontrahenta = obroty.ToLookup(x => x.Kontrahent);
             return kontrahenci
+                .Where(wgKontrahenta.Contains)
                 .Select(id =>
                 {
                     CLKontrahent kontrahent = potencjaly ? CLKontrahent.ZaladujKontrahenta(id) : null;
