@@ -26,7 +26,7 @@ namespace SelroTro.TabelaObrotow.Tests
         // Details columns (first column, 5 prefixes, then 11): 6 sum, 7 net, 8 gross, 9 margin,
         // 10 margin %, 11 share %, 12 quantity, 13 potential MP, 14 MP %, 15 total potential, 16 %.
         private const int Net = 1, Gross = 2, Margin = 3, MarginPercent = 4, Quantity = 5, DepotNet = 6, DepotPz = 8, DepotDifference = 9;
-        private const int DetailsNet = 7, DetailsMargin = 9, DetailsShare = 11, DetailsQuantity = 12, PotentialMp = 13, PotentialMpPercent = 14, PotentialTotal = 15, PotentialTotalPercent = 16;
+        private const int DetailsNet = 7, DetailsGross = 8, DetailsMargin = 9, DetailsShare = 11, DetailsQuantity = 12, PotentialMp = 13, PotentialMpPercent = 14, PotentialTotal = 15, PotentialTotalPercent = 16;
 
         [Fact]
         public void Start_OpensTheTableWithBranchesDepotsSalesmenAndSumRows()
@@ -54,11 +54,12 @@ namespace SelroTro.TabelaObrotow.Tests
             AssertRow(total, (Net, 190m), (Gross, 233.7m), (Margin, 37m), (MarginPercent, 19.47m), (Quantity, 11m),
                 (DepotNet, 1200m), (7, 110m), (DepotPz, 1000m), (DepotDifference, 16.67m));
             Assert.Equal("2026", total.Items[0].Text);
+            AssertGross(table, true);
 
             ContainerListViewItem sum = Details(table).Items[0];
             Assert.Equal("Suma", sum.Text);
             Assert.True(sum.Expanded);
-            AssertRow(sum, (DetailsNet, 190m), (DetailsMargin, 37m), (DetailsQuantity, 11m));
+            AssertRow(sum, (DetailsGross, 233.7m), (DetailsMargin, 37m), (DetailsQuantity, 11m));
             // The receipts first, then the first 100 contractors and the "..." row of the next page.
             Assert.Equal(new[] { "Przychody", "K001", "K002" }, sum.Items.Cast<ContainerListViewItem>().Take(3).Select(x => x.Text));
             Assert.Equal(102, sum.Items.Count);
@@ -73,12 +74,12 @@ namespace SelroTro.TabelaObrotow.Tests
 
             Assert.False(TestData.FindItem<ToolStripComboBox>(table, "salesmenComboBox").Visible);
             // User 2 supervises the contractors whose id % 3 is 2: 40 of them, K002 the only one
-            // with sales at depot 1: 50 + 10 = 60; the receipts belong to no supervisor.
-            AssertRow(Calendar(table).Items[0], (Net, 60m), (Margin, 11m));
+            // with sales at depot 1: 50 + 10 = 60 (73.80 gross); the receipts belong to no supervisor.
+            AssertRow(Calendar(table).Items[0], (Gross, 73.8m), (Margin, 11m));
             ContainerListViewItem sum = Details(table).Items[0];
             Assert.Equal(41, sum.Items.Count);
             Assert.Equal(new[] { "Przychody", "K002", "K005" }, sum.Items.Cast<ContainerListViewItem>().Take(3).Select(x => x.Text));
-            AssertRow(sum.Items[1], (DetailsNet, 60m));
+            AssertRow(sum.Items[1], (DetailsGross, 73.8m));
         }
 
         [Fact]
@@ -93,28 +94,29 @@ namespace SelroTro.TabelaObrotow.Tests
             ContainerListViewItem year = Calendar(table).Items[0].Items[0];
             year.Expand();
             Assert.Same(year, Calendar(table).SelectedItems[0]);
-            AssertRow(year, (Net, 190m), (DepotNet, 1200m));
+            AssertRow(year, (Gross, 233.7m), (DepotNet, 1200m));
             Assert.Equal("Obroty Wyświetlany okres: 2026", title.Text);
 
             // January: 100 + 50 net, 123 + 61.5 gross, 20 + 10 margin (20 %), 1 + 2 pieces; the
-            // stock of 31 January. Services 40 on 5 January, regenerations 25 on 20 January.
+            // stock of 31 January. Services 40 (49.20 gross) on 5 January, regenerations 25 (30.75
+            // gross) on 20 January.
             ContainerListViewItem january = year.Items[0];
             Assert.Equal("Styczeń", january.Text);
             january.Expand();
             AssertRow(january, (Net, 150m), (Gross, 184.5m), (Margin, 30m), (MarginPercent, 20m), (Quantity, 3m),
                 (DepotNet, 1200m), (DepotPz, 1000m), (DepotDifference, 16.67m));
             Assert.Equal("Obroty Wyświetlany okres: Styczeń / 2026", title.Text);
-            Assert.Equal(Ui(40m), services.Text);
-            Assert.Equal(Ui(25m), regenerations.Text);
+            Assert.Equal(Ui(49.2m), services.Text);
+            Assert.Equal(Ui(30.75m), regenerations.Text);
 
             // 5 January: the same sales, the stock of 31 December 1000 / 900 from PZ (10 %).
             ContainerListViewItem day = january.Items[4];
             day.Selected = true;
-            AssertRow(day, (Net, 150m), (Margin, 30m), (DepotNet, 1000m), (DepotPz, 900m), (DepotDifference, 10m));
+            AssertRow(day, (Gross, 184.5m), (Margin, 30m), (DepotNet, 1000m), (DepotPz, 900m), (DepotDifference, 10m));
             Assert.Contains("5 - Styczeń", title.Text);
-            Assert.Equal(Ui(40m), services.Text);
+            Assert.Equal(Ui(49.2m), services.Text);
             Assert.Equal(Ui(0m), regenerations.Text);
-            AssertRow(january.Items[19], (Net, 0m), (DepotNet, 1000m));
+            AssertRow(january.Items[19], (Gross, 0m), (DepotNet, 1000m));
         }
 
         [Fact]
@@ -124,11 +126,11 @@ namespace SelroTro.TabelaObrotow.Tests
             TestData.OpenHost(out FmObroty table);
             ContainerListView details = Details(table);
 
-            // Shares of the 190 total: K001 100 (52.632 %), K002 60 (31.579 %).
+            // Shares of the 190 net total: K001 100 (52.632 %), K002 60 (31.579 %).
             ContainerListViewItem k001 = Row(details, "K001"), k002 = Row(details, "K002");
-            AssertRow(k001, (DetailsNet, 100m), (DetailsMargin, 20m), (DetailsQuantity, 1m));
+            AssertRow(k001, (DetailsGross, 123m), (DetailsMargin, 20m), (DetailsQuantity, 1m));
             Assert.Equal(52.632m.ToString(CultureInfo.CurrentCulture), k001.SubItems[DetailsShare].Text);
-            AssertRow(k002, (DetailsNet, 60m), (DetailsMargin, 11m), (DetailsQuantity, 7m));
+            AssertRow(k002, (DetailsGross, 73.8m), (DetailsMargin, 11m), (DetailsQuantity, 7m));
             Assert.Equal(31.579m.ToString(CultureInfo.CurrentCulture), k002.SubItems[DetailsShare].Text);
 
             // A month shows the potentials: K001 sold 100 in January against 1000 and 12000.
@@ -153,7 +155,7 @@ namespace SelroTro.TabelaObrotow.Tests
             ContainerListViewItem sum = details.Items[0];
             Assert.Equal(new[] { "...", "K020" }, sum.Items.Cast<ContainerListViewItem>().Take(2).Select(x => x.Text));
             Assert.Equal("K120", sum.LastItem.Text);
-            AssertRow(Row(details, "K100"), (DetailsNet, 0m));
+            AssertRow(Row(details, "K100"), (DetailsGross, 0m));
             // The "..." row pages back.
             sum.Items[0].Selected = true;
             Raise(details, "OnClick", EventArgs.Empty);
@@ -177,10 +179,10 @@ namespace SelroTro.TabelaObrotow.Tests
             TestData.Find<ComboBox>(table, "turnoverDetailsGroupingComboBox").SelectedIndex = 1;
             ContainerListViewItem sum = details.Items[0];
             Assert.Equal(new[] { "AKU", "FIL", "OLE", "OPO", "ZAR" }, sum.Items.Cast<ContainerListViewItem>().Select(x => x.Text));
-            AssertRow(Row(details, "AKU"), (DetailsNet, 100m), (DetailsMargin, 20m), (DetailsQuantity, 1m));
-            AssertRow(Row(details, "OLE"), (DetailsNet, 30m), (DetailsMargin, 6m));
-            AssertRow(Row(details, "OPO"), (DetailsNet, 0m));
-            AssertRow(sum, (DetailsNet, 190m));
+            AssertRow(Row(details, "AKU"), (DetailsGross, 123m), (DetailsMargin, 20m), (DetailsQuantity, 1m));
+            AssertRow(Row(details, "OLE"), (DetailsGross, 36.9m), (DetailsMargin, 6m));
+            AssertRow(Row(details, "OPO"), (DetailsGross, 0m));
+            AssertRow(sum, (DetailsGross, 233.7m));
 
             // AKU's articles of all branches: AKU01 100, AKU02 200 (margin 50, 25 %).
             Row(details, "AKU").Selected = true;
@@ -215,10 +217,10 @@ namespace SelroTro.TabelaObrotow.Tests
 
             TestData.Find<CheckBox>(table, "showTurnoversDetailsByPrefixesCheckBox").Checked = true;
             Assert.Equal(new[] { "AKU", "FIL", "OLE", "OPO", "Suma" }, VisibleColumns(details).Skip(1));
-            // Columns 1-5 are AKU, FIL, OLE, OPO, ZAR; 6 the sum.
-            AssertRow(Row(details, "K001"), (1, 100m), (2, 0m), (6, 100m));
-            AssertRow(Row(details, "K002"), (1, 0m), (2, 50m), (6, 60m));
-            AssertRow(details.Items[0], (1, 100m), (2, 50m), (3, 30m), (4, 0m), (6, 190m));
+            // Columns 1-5 are AKU, FIL, OLE, OPO, ZAR; 6 the sum. The first figure is the gross.
+            AssertRow(Row(details, "K001"), (1, 123m), (2, 0m), (6, 123m));
+            AssertRow(Row(details, "K002"), (1, 0m), (2, 61.5m), (6, 73.8m));
+            AssertRow(details.Items[0], (1, 123m), (2, 61.5m), (3, 36.9m), (4, 0m), (6, 233.7m));
 
             TestData.Find<ComboBox>(table, "turnoverDetailsFilters").SelectedIndex = 1;
             AssertRow(Row(details, "K001"), (1, 20m), (2, 0m), (6, 20m));
@@ -320,15 +322,15 @@ namespace SelroTro.TabelaObrotow.Tests
             Assert.Equal(new[] { "1", "2", "3" }, periods.Items.Cast<ContainerListViewItem>().Select(x => x.Text));
             Assert.Equal(new[] { new DateTime(2026, 2, 1), new DateTime(2026, 2, 28) }.Select(x => x.ToShortDateString()),
                 new[] { periods.Items[1].SubItems[1].Text, periods.Items[1].SubItems[2].Text });
-            // Net per month: 150, 30 (the receipts: gross 36.9, margin 6, 3 pieces), 10.
-            Assert.Equal(new[] { Ui(150m), Ui(30m), Ui(10m) }, periods.Items.Cast<ContainerListViewItem>().Select(x => x.SubItems[3].Text));
-            AssertRow(periods.Items[1], (4, 36.9m), (5, 6m), (6, 20m), (7, 3m));
+            // Gross per month: 184.5, 36.9 (the receipts: net 30, margin 6, 3 pieces), 12.3.
+            Assert.Equal(new[] { Ui(184.5m), Ui(36.9m), Ui(12.3m) }, periods.Items.Cast<ContainerListViewItem>().Select(x => x.SubItems[4].Text));
+            AssertRow(periods.Items[1], (3, 30m), (5, 6m), (6, 20m), (7, 3m));
 
             periods.Items[1].Selected = true;
-            AssertRow(Details(table).Items[0], (DetailsNet, 30m), (DetailsMargin, 6m));
-            AssertRow(Row(Details(table), "K002"), (DetailsNet, 0m));
-            // Services at depot 1 in February: 20; no regenerations.
-            Assert.Equal(Ui(20m), TestData.Find<TextBox>(table, "servicesValueForCalendarTextBox").Text);
+            AssertRow(Details(table).Items[0], (DetailsGross, 36.9m), (DetailsMargin, 6m));
+            AssertRow(Row(Details(table), "K002"), (DetailsGross, 0m));
+            // Services at depot 1 in February: 20, gross 24.60; no regenerations.
+            Assert.Equal(Ui(24.6m), TestData.Find<TextBox>(table, "servicesValueForCalendarTextBox").Text);
             Assert.Equal(Ui(0m), TestData.Find<TextBox>(table, "regenerationsValueForCalendarTextBox").Text);
         }
 
@@ -341,29 +343,34 @@ namespace SelroTro.TabelaObrotow.Tests
 
             ToolStripComboBox salesmen = TestData.FindItem<ToolStripComboBox>(table, "salesmenComboBox");
             salesmen.SelectedIndex = salesmen.Items.IndexOf("Bogdan Bezpraw");
-            AssertRow(Total(), (Net, 60m));
+            AssertRow(Total(), (Gross, 73.8m));
             salesmen.SelectedIndex = 0;
-            AssertRow(Total(), (Net, 190m));
+            AssertRow(Total(), (Gross, 233.7m));
 
             Click(TestData.FindItem<ToolStripDropDownButton>(table, "depotsDropDownButton"), "Magazyn opon");
-            AssertRow(Total(), (Net, 200m), (Margin, 50m), (DepotNet, 500m));
+            AssertRow(Total(), (Gross, 246m), (Margin, 50m), (DepotNet, 500m));
             ToolStripDropDownButton branches = TestData.FindItem<ToolStripDropDownButton>(table, "branchesDropDownButton");
             Click(branches, "TAR");
             Assert.Equal("Magazyn Tarnów", TestData.FindItem<ToolStripDropDownButton>(table, "depotsDropDownButton").Text);
-            AssertRow(Total(), (Net, 400m), (Margin, 80m), (DepotNet, 800m));
+            AssertRow(Total(), (Gross, 492m), (Margin, 80m), (DepotNet, 800m));
 
             // The service margin at depot 3: 80 + 15.
             TestData.Find<CheckBox>(table, "includeMarginCheckbox").Checked = true;
             AssertRow(Total(), (Margin, 95m));
 
-            // Ctrl+B: gross columns and figures; the services' gross 18.45.
+            // Ctrl+B: net columns and figures, the services' net 15 for their gross 18.45; a refresh
+            // keeps them.
+            TextBox services = TestData.Find<TextBox>(table, "servicesValueForCalendarTextBox");
+            Assert.Equal(Ui(18.45m), services.Text);
             Raise(table, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.B));
-            ContainerListView calendar = Calendar(table);
-            Assert.True(calendar.Columns[Gross].Visible && !calendar.Columns[Net].Visible);
-            Assert.Equal(Ui(18.45m), TestData.Find<TextBox>(table, "servicesValueForCalendarTextBox").Text);
+            AssertGross(table, false);
+            Assert.Equal(Ui(15m), services.Text);
 
+            ContainerListView calendar = Calendar(table);
             Total().Items[0].Expand();
             TestData.FindItem<ToolStripButton>(table, "turnoversRefreshBtn").PerformClick();
+            AssertGross(table, false);
+            Assert.Equal(Ui(15m), services.Text);
             Assert.False(Total().Items[0].Expanded);
             Assert.Same(Total(), calendar.SelectedItems[0]);
             Assert.Equal("Obroty Suma", TestData.Find<Label>(table, "turnoverDetailsTitle").Text);
@@ -459,6 +466,23 @@ namespace SelroTro.TabelaObrotow.Tests
             Assert.Equal("Luty", february.Text);
             Assert.Equal(new[] { 2000m, 2460m, 300m, 15m, 1500m, 5500m }.Select(x => x.ToString("N2")), Cells(february, 6));
             Assert.Equal(12, overall.Items[0].Items.Count);
+        }
+
+        /// <summary>
+        /// Every table, box and label shows gross, or every one net.
+        /// </summary>
+        private static void AssertGross(FmObroty table, bool gross)
+        {
+            ContainerListView details = Details(table), comparison = TestData.Find<ContainerListView>(table, "turnoversComparisonTable");
+            ContainerListView periods = TestData.Find<ContainerListView>(table, "turnoversByTimePeriodsTable");
+            Assert.Equal(new[] { gross, gross, gross, gross, gross }, new[]
+            {
+                Calendar(table).Columns[Gross].Visible, !Calendar(table).Columns[Net].Visible, comparison.Columns[2].Visible && !comparison.Columns[1].Visible,
+                periods.Columns[4].Visible && !periods.Columns[3].Visible, details.Columns[DetailsGross].Visible && !details.Columns[DetailsNet].Visible
+            });
+            string[] texts = gross ? new[] { "Brutto", "Obroty brutto", "Obrót brutto" } : new[] { "Netto", "Obroty netto", "Obrót netto" };
+            Assert.Equal(texts, new[] { TestData.Find<Label>(table, "turnoversComparisonNetGrossSumTitleLabel").Text,
+                TestData.Find<CheckBox>(table, "showNetWorthGraphCheckBox").Text, (string)TestData.Find<ComboBox>(table, "turnoverDetailsFilters").Items[0] });
         }
 
         private static string[] VisibleColumns(ContainerListView list)

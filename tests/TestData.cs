@@ -59,7 +59,7 @@ namespace SelroTro.TabelaObrotow.Tests
             Environment.SetEnvironmentVariable("OBROTY_FILIA", "1");
             Environment.SetEnvironmentVariable("OBROTY_RAPORTY", ReportsFolder);
             Environment.CurrentDirectory = WorkFolder;
-            CLOgolne.NettoBrutto = true;
+            CLOgolne.NettoBrutto = false;
         }
 
         public string Folder { get; }
@@ -80,7 +80,7 @@ namespace SelroTro.TabelaObrotow.Tests
             }
 
             Application.DoEvents();
-            CLOgolne.NettoBrutto = true;
+            CLOgolne.NettoBrutto = false;
             Environment.CurrentDirectory = _previousDirectory;
             foreach (KeyValuePair<string, string> setting in _previousSettings)
                 Environment.SetEnvironmentVariable(setting.Key, setting.Value);

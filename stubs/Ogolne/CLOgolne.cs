@@ -9,9 +9,9 @@ namespace SelroTro.Ogolne
     public static class CLOgolne
     {
         /// <summary>
-        /// True shows net worth, false gross; net at the start.
+        /// True shows net worth, false gross; gross at the start, as the module's start layout shows.
         /// </summary>
-        public static bool NettoBrutto { get; set; } = true;
+        public static bool NettoBrutto { get; set; }
 
         /// <summary>
         /// The branch chosen in the host: OBROTY_FILIA, by default the first branch of filie.csv.
