@@ -480,8 +480,7 @@ namespace SelroTro.TabelaObrotow
             // selected period.
             string moduleParams = $"d|{"f"}|{_selectedFromDate}|{_selectedToDate}";
             // An open documents window for this contractor gets the new parameters and is brought
-            // to front. After the loop, a new documents form is still created below when the
-            // module is registered.
+            // to front, and no new documents form is created.
             foreach (Form mch in MdiParent.MdiChildren)
             {
                 if (mch.Name != "FmDokumenty")
@@ -496,7 +495,7 @@ namespace SelroTro.TabelaObrotow
                 documents.ParametrModulu = moduleParams;
                 mch.BringToFront();
                 Cursor = Cursors.Default;
-                break;
+                return;
             }
             // If the documents module is not registered, no new form is opened.
             if (!CLModuly.ListaModulow.ContainsKey("Dokumenty"))

@@ -441,6 +441,9 @@ namespace SelroTro.TabelaObrotow.Tests
             TestData.Find<Button>(table, "showRelatedContractorDocumentsFormBtn").PerformClick();
             FmModulBazowy contractors = host.MdiChildren.OfType<FmModulBazowy>().Single(x => x.Name == "FmDokumenty" && x != all);
             Assert.Equal("Kontrahent: 2 K002\nParametry: " + period, TestData.Find<Label>(contractors, "lbKontekst").Text);
+            // A second click for the same contractor brings that window back and opens no other.
+            TestData.Find<Button>(table, "showRelatedContractorDocumentsFormBtn").PerformClick();
+            Assert.Equal(2, host.MdiChildren.Count(x => x.Name == "FmDokumenty"));
 
             TestData.Find<Button>(table, "showContractorTurnoversFormBtn").PerformClick();
             Form analysis = host.MdiChildren.Single(x => x.Name == "FmAnalizy");
