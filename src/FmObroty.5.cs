@@ -358,6 +358,7 @@ namespace SelroTro.TabelaObrotow
                     new FmSzczegolyObrotow(turnoversDetailsTable.SelectedItems[0].Text, _selectedFromDate, _selectedToDate);
 
                 turnoversDetailsForm.ShowDialog();
+                turnoversDetailsForm.Dispose();
             }
         }
 
@@ -464,8 +465,7 @@ namespace SelroTro.TabelaObrotow
                 return;
             }
 
-            // The progress form is closed only after the file has been written. An exception while
-            // writing skips Zamknij.
+            // The progress form is closed once the file has been written, or writing has failed.
             FmProgressMaly progressForm = new FmProgressMaly();
             progressForm.Pokaz();
 
@@ -476,13 +476,18 @@ namespace SelroTro.TabelaObrotow
 
             // Encoding.Default writes in the system ANSI code page, not UTF-8. This affects the
             // Polish characters in the header.
-            using (StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.Default))
+            try
             {
-                streamWriter.WriteLine(turnoverExportHeadline);
-                WriteTurnoversExportInfos(streamWriter, columnConfigurationForm);
+                using (StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.Default))
+                {
+                    streamWriter.WriteLine(turnoverExportHeadline);
+                    WriteTurnoversExportInfos(streamWriter, columnConfigurationForm);
+                }
             }
-
-            progressForm.Zamknij();
+            finally
+            {
+                progressForm.Zamknij();
+            }
         }
 
         private void WriteTurnoversExportInfos(TextWriter streamWriter, FmKonfigKolumn columnConfigurationForm)
@@ -732,6 +737,7 @@ namespace SelroTro.TabelaObrotow
         {
             FmKonfigKolumn konfigurationDataForm = new FmKonfigKolumn();
             konfigurationDataForm.ShowDialog();
+            konfigurationDataForm.Dispose();
         }
 
         private void TurnoversRefreshBtn_Click(object sender, EventArgs e)

@@ -57,9 +57,15 @@ namespace SelroTro.TabelaObrotow
       }
 
       // One prefix is passed, with an empty int array as the last argument.
-      string[] tmp = zwObroty.ZwrocObrotyArtykulPrefiks(dataOd, dataDo, new string[] { prefiks }, new int[0]);
-
-      mPostep.Zamknij();
+      string[] tmp;
+      try
+      {
+        tmp = zwObroty.ZwrocObrotyArtykulPrefiks(dataOd, dataDo, new string[] { prefiks }, new int[0]);
+      }
+      finally
+      {
+        mPostep.Zamknij();
+      }
       WypelnijDane(tmp);
       this.Text = " Prefiks " + prefiks;
     }
