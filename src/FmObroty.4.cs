@@ -371,9 +371,15 @@ namespace SelroTro.TabelaObrotow
             FmProgressMaly fmProgressMaly = new FmProgressMaly();
             fmProgressMaly.Pokaz();
 
-            Kontrahenci.FmAnalizy analizy = new Kontrahenci.FmAnalizy(kontrahent, rok, miesiac, dzien, 0);
-
-            fmProgressMaly.Zamknij();
+            Kontrahenci.FmAnalizy analizy;
+            try
+            {
+                analizy = new Kontrahenci.FmAnalizy(kontrahent, rok, miesiac, dzien, 0);
+            }
+            finally
+            {
+                fmProgressMaly.Zamknij();
+            }
             analizy.MdiParent = ParentForm;
             analizy.Show();
         }
