@@ -193,9 +193,9 @@ namespace SelroTro.TabelaObrotow
         {
             int result = -1;
             int index = 0;
-            // In supervisor grouping the search runs over prefixes; otherwise it runs over
+            // In prefix grouping the search runs over prefixes; otherwise it runs over
             // contractor abbreviations, in list order.
-            foreach (string kontrahentAkronim in _turnoversGrouping == TurnoversGrouping.Supervisors
+            foreach (string kontrahentAkronim in _turnoversGrouping == TurnoversGrouping.Prefixes
                 ? _prefixes.ToArray()
                 : _contractorsInfos.Select(x => x.Abbreviation).ToArray())
             {
@@ -599,8 +599,8 @@ namespace SelroTro.TabelaObrotow
                             parameters, contractorId,
                             string.Empty, selectedCalendarItem.Level, _opiekunProdId, _opiekunKontrId, ShouldIncludeServiceMargin);
                     break;
-                case TurnoversGrouping.Supervisors:
-                    // Supervisor grouping passes -1 as the contractor id and uses the row text as
+                case TurnoversGrouping.Prefixes:
+                    // Prefix grouping passes -1 as the contractor id and uses the row text as
                     // the prefix filter.
                     turnoversForGraph =
                         _turnoversRepository.GetTurnoversForGraph(

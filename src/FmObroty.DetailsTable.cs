@@ -133,7 +133,7 @@ namespace SelroTro.TabelaObrotow
                 return;
             }
 
-            if (_turnoversGrouping == TurnoversGrouping.Contractor)
+            if (_turnoversGrouping == TurnoversGrouping.Contractors)
             {
                 var abbreviation = turnoversDetailsTable.SelectedItems[0].Text;
                 contractorId = GetContractorIdByAbbreviationFromContractorsInfosOrDefault(abbreviation);
@@ -508,7 +508,7 @@ namespace SelroTro.TabelaObrotow
 
         /// <summary>
         /// Contractor grouping queries only when rows yield contractor ids. Otherwise the extended
-        /// list stays an empty array. Item grouping always queries sums for all known prefixes.
+        /// list stays an empty array. Prefix grouping always queries sums for all known prefixes.
         /// </summary>
         private void FetchTurnoversForTurnoverDetailsTable(ICollection turnoverDetailsRows)
         {
@@ -520,7 +520,7 @@ namespace SelroTro.TabelaObrotow
 
             switch (_turnoversGrouping)
             {
-                case TurnoversGrouping.Contractor:
+                case TurnoversGrouping.Contractors:
 
                     contractors = ExtractContractorsIdsFromTurnoverDetailsTable(turnoverDetailsRows);
                     if (contractors.Length != 0)
@@ -530,7 +530,7 @@ namespace SelroTro.TabelaObrotow
                     }
 
                     break;
-                case TurnoversGrouping.Item:
+                case TurnoversGrouping.Prefixes:
                     stockTurnoversInfos = _turnoversRepository.GetStockTurnoversSums(turnoversBasicParams,
                         _opiekunProdId, _opiekunKontrId, _prefixes.ToArray(), ShouldIncludeServiceMargin);
 
@@ -548,13 +548,13 @@ namespace SelroTro.TabelaObrotow
             {
                 switch (_turnoversGrouping)
                 {
-                    case TurnoversGrouping.Contractor:
+                    case TurnoversGrouping.Contractors:
                         if (contractors.Length != 0)
                         {
                             PopulateTurnoverDetailsTableWithContractorTurnovers(turnoverDetailsRows, contractorTurnoversInfoList);
                         }
                         break;
-                    case TurnoversGrouping.Item:
+                    case TurnoversGrouping.Prefixes:
                         PopulateTurnoverDetailsTableWithStockTurnovers(turnoverDetailsRows, stockTurnoversInfos);
                         break;
                 }

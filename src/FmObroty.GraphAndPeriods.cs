@@ -307,7 +307,7 @@ namespace SelroTro.TabelaObrotow
 
             // Only contractor grouping maps the selected row to a contractor; otherwise, or if the
             // abbreviation is unknown, 0 is passed to the documents form.
-            if (_turnoversGrouping == TurnoversGrouping.ByContractor)
+            if (_turnoversGrouping == TurnoversGrouping.Contractors)
             {
                 ContainerListViewItem item = turnoversDetailsTable.SelectedItems[0];
 
@@ -329,7 +329,7 @@ namespace SelroTro.TabelaObrotow
 
         private void OnShowContractorTurnoversForm()
         {
-            if (_turnoversGrouping != TurnoversGrouping.ByContractor || turnoversDetailsTable.SelectedItems.Count == 0)
+            if (_turnoversGrouping != TurnoversGrouping.Contractors || turnoversDetailsTable.SelectedItems.Count == 0)
                 return;
 
             string contractorName = turnoversDetailsTable.SelectedItems[0].Text;
@@ -430,7 +430,7 @@ namespace SelroTro.TabelaObrotow
 
         private void UpdateContractorsInTurnoversDetailsTable()
         {
-            if (_turnoversGrouping != TurnoversGrouping.ByContractor || turnoversDetailsTable.Items.Count == 0)
+            if (_turnoversGrouping != TurnoversGrouping.Contractors || turnoversDetailsTable.Items.Count == 0)
                 return;
 
             FetchContractors();
@@ -491,10 +491,10 @@ namespace SelroTro.TabelaObrotow
 
             switch (_turnoversGrouping)
             {
-                case TurnoversGrouping.ByContractor:
+                case TurnoversGrouping.Contractors:
                     UpdateContractorsInTurnoversDetailsTable();
                     break;
-                case TurnoversGrouping.ByPrefix:
+                case TurnoversGrouping.Prefixes:
                     UpdatePrefixesInTurnoverDetailsTable(item);
                     break;
             }
@@ -511,7 +511,7 @@ namespace SelroTro.TabelaObrotow
 
         private void TurnoversDetailsTable_Click(object sender, EventArgs e)
         {
-            if (_turnoversGrouping == TurnoversGrouping.ByPrefix || turnoversDetailsTable.SelectedItems.Count == 0)
+            if (_turnoversGrouping == TurnoversGrouping.Prefixes || turnoversDetailsTable.SelectedItems.Count == 0)
                 return;
 
             // The "..." marker at either end of the page pages toward it, moving the selection to
@@ -554,10 +554,10 @@ namespace SelroTro.TabelaObrotow
             turnoversDetailsTable.EndUpdate();
             switch (_turnoversGrouping)
             {
-                case TurnoversGrouping.ByContractor:
+                case TurnoversGrouping.Contractors:
                     FetchTurnoversForTurnoverDetailsTable(turnoversDetailsTable.Items[0].Items);
                     break;
-                case TurnoversGrouping.ByPrefix:
+                case TurnoversGrouping.Prefixes:
                     SetTurnoverDetailsSum();
                     break;
             }
@@ -609,11 +609,11 @@ namespace SelroTro.TabelaObrotow
             {
                 switch (_turnoversGrouping)
                 {
-                    case TurnoversGrouping.ByContractor:
+                    case TurnoversGrouping.Contractors:
                         ContainerListViewItem contractorItem = this.turnoversDetailsTable.Items[0];
                         this.FetchTurnoversForTurnoverDetailsTable(contractorItem.Items);
                         break;
-                    case TurnoversGrouping.ByPrefix:
+                    case TurnoversGrouping.Prefixes:
                         this.SetTurnoverDetailsSum();
                         break;
                 }
@@ -628,7 +628,7 @@ namespace SelroTro.TabelaObrotow
             if (turnoversDetailsTable.SelectedItems.Count == 0)
                 return;
             ContainerListViewItem containerListViewItem = turnoversDetailsTable.Items[0];
-            if (!containerListViewItem.Expanded && _turnoversGrouping != TurnoversGrouping.ByPrefix)
+            if (!containerListViewItem.Expanded && _turnoversGrouping != TurnoversGrouping.Prefixes)
             {
                 contractorSearchTextBox.Clear();
                 return;
@@ -641,7 +641,7 @@ namespace SelroTro.TabelaObrotow
             int number = -1;
             // When the abbreviation is not among the loaded rows, the page is rebuilt starting at
             // the matching contractor's index from WyszukajwKontrahentach.
-            if (_turnoversGrouping == TurnoversGrouping.ByContractor && (!located || string.IsNullOrEmpty(contractorSearchTextBox.Text)))
+            if (_turnoversGrouping == TurnoversGrouping.Contractors && (!located || string.IsNullOrEmpty(contractorSearchTextBox.Text)))
             {
                 number = WyszukajwKontrahentach(text);
                 if (number != -1)
@@ -649,7 +649,7 @@ namespace SelroTro.TabelaObrotow
                     containerListViewItem.Items.Clear();
                     // The prefix branch of this choice is never taken here, because the enclosing
                     // test requires contractor grouping.
-                    var arrItems = _turnoversGrouping == TurnoversGrouping.ByPrefix ? _prefixes.ToArray() : _contractorsInfos.Select(x => x.Abbreviation).ToArray();
+                    var arrItems = _turnoversGrouping == TurnoversGrouping.Prefixes ? _prefixes.ToArray() : _contractorsInfos.Select(x => x.Abbreviation).ToArray();
                     int i1 = 0;
                     foreach (string str in arrItems)
                     {
@@ -664,7 +664,7 @@ namespace SelroTro.TabelaObrotow
                                 Font = _smallFont
                             };
                             containerListViewItem.Items.Add(contractorOrPrefix);
-                            if (_turnoversGrouping != TurnoversGrouping.ByPrefix && containerListViewItem.Items.Count >= 101)
+                            if (_turnoversGrouping != TurnoversGrouping.Prefixes && containerListViewItem.Items.Count >= 101)
                             {
                                 containerListViewItem.Items.Add("...");
                                 break;
@@ -679,10 +679,10 @@ namespace SelroTro.TabelaObrotow
             contractorSearchTextBox.ForeColor = !located && number == -1 ? Color.Red : Color.Black;
             switch (_turnoversGrouping)
             {
-                case TurnoversGrouping.ByContractor:
+                case TurnoversGrouping.Contractors:
                     FetchTurnoversForTurnoverDetailsTable(turnoversDetailsTable.Items[0].Items);
                     break;
-                case TurnoversGrouping.ByPrefix:
+                case TurnoversGrouping.Prefixes:
                     SetTurnoverDetailsSum();
                     break;
             }
@@ -694,7 +694,7 @@ namespace SelroTro.TabelaObrotow
             if (showTurnoverDetailsGraphRadioButton.Checked)
                 ShowTurnoverDetailsGraph();
 
-            if (_turnoversGrouping == TurnoversGrouping.ByContractor)
+            if (_turnoversGrouping == TurnoversGrouping.Contractors)
             {
                 // The key remembered in PreviewKeyDown is applied once to page the list, then
                 // reset so a plain selection change does not page again.
