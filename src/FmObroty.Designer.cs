@@ -39,7 +39,7 @@ namespace SelroTro.TabelaObrotow
             this.servicesValueForCalendarTextBox = new System.Windows.Forms.TextBox();
             this.turnoversTimePeriodsPage = new System.Windows.Forms.TabPage();
             this.turnoversByTimePeriodsTable = new SelroTro.Komponenty.TreeList.ContainerListView();
-            this.a = new System.Windows.Forms.GroupBox();
+            this.timePeriodsRangeGroupBox = new System.Windows.Forms.GroupBox();
             this.label3 = new System.Windows.Forms.Label();
             this.fromDatePicker = new System.Windows.Forms.DateTimePicker();
             this.label1 = new System.Windows.Forms.Label();
@@ -102,7 +102,7 @@ namespace SelroTro.TabelaObrotow
             this.turnoversCalendarContextMenu.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.turnoversTimePeriodsPage.SuspendLayout();
-            this.a.SuspendLayout();
+            this.timePeriodsRangeGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.edOkres)).BeginInit();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).BeginInit();
@@ -375,7 +375,7 @@ namespace SelroTro.TabelaObrotow
             // turnoversTimePeriodsPage
             // 
             this.turnoversTimePeriodsPage.Controls.Add(this.turnoversByTimePeriodsTable);
-            this.turnoversTimePeriodsPage.Controls.Add(this.a);
+            this.turnoversTimePeriodsPage.Controls.Add(this.timePeriodsRangeGroupBox);
             this.turnoversTimePeriodsPage.Location = new System.Drawing.Point(4, 22);
             this.turnoversTimePeriodsPage.Name = "turnoversTimePeriodsPage";
             this.turnoversTimePeriodsPage.Padding = new System.Windows.Forms.Padding(3);
@@ -402,21 +402,21 @@ namespace SelroTro.TabelaObrotow
             // 
             // a
             // 
-            this.a.Controls.Add(this.label3);
-            this.a.Controls.Add(this.fromDatePicker);
-            this.a.Controls.Add(this.label1);
-            this.a.Controls.Add(this.toDatePicker);
-            this.a.Controls.Add(this.label12);
-            this.a.Controls.Add(this.edOkres);
-            this.a.Controls.Add(this.timePeriodTypeComboBox);
-            this.a.Controls.Add(this.btPrzeliczZakresDat);
-            this.a.Dock = System.Windows.Forms.DockStyle.Top;
-            this.a.Location = new System.Drawing.Point(3, 3);
-            this.a.Name = "a";
-            this.a.Size = new System.Drawing.Size(526, 76);
-            this.a.TabIndex = 0;
-            this.a.TabStop = false;
-            this.a.Text = "Zakres dat i długość okresu";
+            this.timePeriodsRangeGroupBox.Controls.Add(this.label3);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.fromDatePicker);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.label1);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.toDatePicker);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.label12);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.edOkres);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.timePeriodTypeComboBox);
+            this.timePeriodsRangeGroupBox.Controls.Add(this.btPrzeliczZakresDat);
+            this.timePeriodsRangeGroupBox.Dock = System.Windows.Forms.DockStyle.Top;
+            this.timePeriodsRangeGroupBox.Location = new System.Drawing.Point(3, 3);
+            this.timePeriodsRangeGroupBox.Name = "timePeriodsRangeGroupBox";
+            this.timePeriodsRangeGroupBox.Size = new System.Drawing.Size(526, 76);
+            this.timePeriodsRangeGroupBox.TabIndex = 0;
+            this.timePeriodsRangeGroupBox.TabStop = false;
+            this.timePeriodsRangeGroupBox.Text = "Zakres dat i długość okresu";
             // 
             // label3
             // 
@@ -1050,8 +1050,8 @@ namespace SelroTro.TabelaObrotow
             this.groupBox2.ResumeLayout(false);
             this.groupBox2.PerformLayout();
             this.turnoversTimePeriodsPage.ResumeLayout(false);
-            this.a.ResumeLayout(false);
-            this.a.PerformLayout();
+            this.timePeriodsRangeGroupBox.ResumeLayout(false);
+            this.timePeriodsRangeGroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.edOkres)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

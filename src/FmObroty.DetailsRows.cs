@@ -56,8 +56,8 @@ namespace SelroTro.TabelaObrotow
                     turnoversDetailsForContractor.BasicInfo, turnoversDetailsForContractor.Quantity);
                 // Both potential percentages are rounded to 2 places before display. The raw
                 // potential amounts shown next to them are not rounded.
-                decimal potentialMp = Math.Round(PercentageCalculator.GetPotentialSelroTroPercentage(turnoversDetailsForContractor.BasicInfo.WorthInfo.NetWorth,turnoversDetailsForContractor.PotentialMp),2);
-                decimal potentialTotal = Math.Round(
+                decimal potentialMpPercent = Math.Round(PercentageCalculator.GetPotentialSelroTroPercentage(turnoversDetailsForContractor.BasicInfo.WorthInfo.NetWorth,turnoversDetailsForContractor.PotentialMp),2);
+                decimal potentialTotalPercent = Math.Round(
                     PercentageCalculator.GetTotalPotentialPercentage(
                         turnoversDetailsForContractor.BasicInfo.WorthInfo.NetWorth,
                         turnoversDetailsForContractor.PotentialTotal), 2);
@@ -66,10 +66,10 @@ namespace SelroTro.TabelaObrotow
                 // the table has.
                 containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 4].Text =
                     turnoversDetailsForContractor.PotentialMp.ToDefaultUiFormat();
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 3].Text = potentialMp.ToDefaultUiFormat();
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 3].Text = potentialMpPercent.ToDefaultUiFormat();
                 containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 2].Text =
                     turnoversDetailsForContractor.PotentialTotal.ToDefaultUiFormat();
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 1].Text = potentialTotal.ToDefaultUiFormat();
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 1].Text = potentialTotalPercent.ToDefaultUiFormat();
             }
         }
 
@@ -416,7 +416,7 @@ namespace SelroTro.TabelaObrotow
             }
         }
 
-        private void SetDecriptionLabels()
+        private void SetDescriptionLabels()
         {
             turnoversComparisonNetGrossSumTitleLabel.Text = CLOgolne.NettoBrutto
                 ? Properties.Resources.Net_Title
@@ -457,7 +457,7 @@ namespace SelroTro.TabelaObrotow
                 FetchTurnoversForTurnoverDetailsTable(turnoversDetailsTable.Items[0].Items);
             }
 
-            SetDecriptionLabels();
+            SetDescriptionLabels();
 
             turnoversDetailsTable.EndUpdate();
             turnoversCalendarTable.EndUpdate();

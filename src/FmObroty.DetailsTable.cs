@@ -662,7 +662,7 @@ namespace SelroTro.TabelaObrotow
         private void SetStockTurnoverInfoValuesForTurnoverDetailsTableContractors(ICollection turnoverDetailsRows,
           TurnoversDetailsByContractorExtendedInfo[] turnoversDetailsByContractorExtendedInfos,
           TurnoversDetailsByContractorInfo[] turnoversDetailsByContractorInfos,
-          ContainerListViewColumnHeader prefixeColumn)
+          ContainerListViewColumnHeader prefixColumn)
         {
             foreach (ContainerListViewItem rowItem in turnoverDetailsRows)
             {
@@ -677,7 +677,7 @@ namespace SelroTro.TabelaObrotow
                 // The sum column takes the contractor's overall extended figures. A prefix column
                 // needs a match on both contractor and prefix. A missing record falls back to an
                 // empty info object instead of null.
-                if (prefixeColumn.Text == Resources.Sum_Column)
+                if (prefixColumn.Text == Resources.Sum_Column)
                 {
                     var contractorTurnover = turnoversDetailsByContractorExtendedInfos
                         .FirstOrDefault(x => x.ContractorId == contractor) ?? new TurnoversDetailsByContractorExtendedInfo();
@@ -686,11 +686,11 @@ namespace SelroTro.TabelaObrotow
                 else
                 {
                     var contractorTurnover = turnoversDetailsByContractorInfos
-                        .FirstOrDefault(x => x.ContractorId == contractor && x.Prefix == prefixeColumn.Text) ?? new TurnoversDetailsByContractorInfo();
+                        .FirstOrDefault(x => x.ContractorId == contractor && x.Prefix == prefixColumn.Text) ?? new TurnoversDetailsByContractorInfo();
                     value = GetValueByTurnoverDetailsFilter(contractorTurnover.BasicInfo, contractorTurnover.Quantity);
                 }
 
-                rowItem.SubItems[prefixeColumn.Index].Text = value.ToDefaultUiFormat();
+                rowItem.SubItems[prefixColumn.Index].Text = value.ToDefaultUiFormat();
             }
         }
 

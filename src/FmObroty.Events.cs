@@ -495,15 +495,15 @@ namespace SelroTro.TabelaObrotow
             switch (_turnoversGrouping)
             {
                 case TurnoversGrouping.Contractors:
-                    OnWriteContractorTurnoversExporInfos(streamWriter, columnConfigurationForm);
+                    OnWriteContractorTurnoversExportInfos(streamWriter, columnConfigurationForm);
                     break;
                 case TurnoversGrouping.Prefixes:
-                    OnWriteStockTurnoversExporInfos(streamWriter, columnConfigurationForm);
+                    OnWriteStockTurnoversExportInfos(streamWriter, columnConfigurationForm);
                     break;
             }
         }
 
-        private void OnWriteContractorTurnoversExporInfos(TextWriter streamWriter, FmKonfigKolumn columnConfigurationForm)
+        private void OnWriteContractorTurnoversExportInfos(TextWriter streamWriter, FmKonfigKolumn columnConfigurationForm)
         {
             TurnoversBasicParams turnoversBasicParams = new TurnoversBasicParams(_selectedFromDate, _selectedToDate, _branchId, _depotId);
 
@@ -561,7 +561,7 @@ namespace SelroTro.TabelaObrotow
             }
         }
 
-        private void OnWriteStockTurnoversExporInfos(TextWriter streamWriter, FmKonfigKolumn columnConfigurationForm)
+        private void OnWriteStockTurnoversExportInfos(TextWriter streamWriter, FmKonfigKolumn columnConfigurationForm)
         {
             TurnoversBasicParams turnoversBasicParams = new TurnoversBasicParams(_selectedFromDate, _selectedToDate, _branchId, _depotId);
 
@@ -735,9 +735,9 @@ namespace SelroTro.TabelaObrotow
 
         private void TurnoversColumnsConfigurationMenuItem_Click(object sender, EventArgs e)
         {
-            FmKonfigKolumn konfigurationDataForm = new FmKonfigKolumn();
-            konfigurationDataForm.ShowDialog();
-            konfigurationDataForm.Dispose();
+            FmKonfigKolumn columnConfigurationForm = new FmKonfigKolumn();
+            columnConfigurationForm.ShowDialog();
+            columnConfigurationForm.Dispose();
         }
 
         private void TurnoversRefreshBtn_Click(object sender, EventArgs e)

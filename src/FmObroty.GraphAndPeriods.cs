@@ -55,8 +55,8 @@ namespace SelroTro.TabelaObrotow
                     break;
             }
 
-            List<string> dateTime = new List<string>();
-            List<double> frv = new List<double>();
+            List<string> labels = new List<string>();
+            List<double> netto = new List<double>();
             List<double> marza = new List<double>();
 
             // The date is rebuilt from the tree position, not parsed from the row text, because
@@ -84,25 +84,25 @@ namespace SelroTro.TabelaObrotow
                         break;
                 }
 
-                dateTime.Add(item.Text);
+                labels.Add(item.Text);
 
                 // Dates missing from the data plot as zero through a default info object instead
                 // of being skipped, so bars stay aligned with the labels.
                 TurnoversGraphInfo calendarInfo = turnoversGraphInfos.FirstOrDefault(x => x.TurnoverDate == turnoverDate) ?? new TurnoversGraphInfo();
-                frv.Add((double)calendarInfo.BasicInfo.WorthInfo.NetWorth);
+                netto.Add((double)calendarInfo.BasicInfo.WorthInfo.NetWorth);
                 marza.Add((double)calendarInfo.BasicInfo.Margin);
             }
 
             graphPane.XAxis.MajorTic.IsBetweenLabels = true;
             graphPane.XAxis.MajorTic.IsOpposite = true;
-            graphPane.XAxis.Scale.TextLabels = dateTime.ToArray();
+            graphPane.XAxis.Scale.TextLabels = labels.ToArray();
             graphPane.XAxis.Type = AxisType.Text;
             graphPane.Chart.Fill = new Fill(Color.White, Color.FromArgb(255, 255, 166), 90.0F);
             graphPane.Fill = new Fill(Color.FromArgb(250, 250, 255));
 
             if (showNetWorthGraphCheckBox.Checked)
             {
-                BarItem curve = graphPane.AddBar(string.Empty, null, frv.ToArray(), Color.Red);
+                BarItem curve = graphPane.AddBar(string.Empty, null, netto.ToArray(), Color.Red);
                 curve.Bar.Fill = new Fill(Color.Blue, Color.LightYellow, Color.Blue);
             }
             if (showMarginGraphCheckBox.Checked)
@@ -147,8 +147,8 @@ namespace SelroTro.TabelaObrotow
                     break;
             }
 
-            List<string> dateTime = new List<string>();
-            List<double> frv = new List<double>();
+            List<string> labels = new List<string>();
+            List<double> netto = new List<double>();
             List<double> marza = new List<double>();
             List<double> high = new List<double>();
             List<double> highMarza = new List<double>();
@@ -156,7 +156,7 @@ namespace SelroTro.TabelaObrotow
 
             foreach (ContainerListViewItem item in items)
             {
-                dateTime.Add(item.Text);
+                labels.Add(item.Text);
                 if (item == turnoversCalendarTable.SelectedItems[0])
                 {
                     // Values are parsed from the displayed text with spaces stripped, so this
@@ -166,7 +166,7 @@ namespace SelroTro.TabelaObrotow
                     // Every list gets one entry per row, zero where the row is not plotted, so all
                     // bar series stay index-aligned with the text labels.
                     low.Add(0);
-                    frv.Add(0);
+                    netto.Add(0);
                     marza.Add(0);
                 }
                 else
@@ -174,21 +174,21 @@ namespace SelroTro.TabelaObrotow
                     high.Add(0);
                     highMarza.Add(0);
                     low.Add(0);
-                    frv.Add(double.Parse(item.SubItems[1].Text.Replace(" ", string.Empty)));
+                    netto.Add(double.Parse(item.SubItems[1].Text.Replace(" ", string.Empty)));
                     marza.Add(double.Parse(item.SubItems[3].Text.Replace(" ", string.Empty)));
                 }
             }
 
             graphPane.XAxis.MajorTic.IsBetweenLabels = true;
             graphPane.XAxis.MajorTic.IsOpposite = true;
-            graphPane.XAxis.Scale.TextLabels = dateTime.ToArray();
+            graphPane.XAxis.Scale.TextLabels = labels.ToArray();
             graphPane.XAxis.Type = AxisType.Text;
             graphPane.Chart.Fill = new Fill(Color.White, Color.FromArgb(255, 255, 166), 90.0F);
             graphPane.Fill = new Fill(Color.FromArgb(250, 250, 255));
 
             if (showNetWorthGraphCheckBox.Checked)
             {
-                BarItem curve = graphPane.AddBar(string.Empty, null, frv.ToArray(), Color.Red);
+                BarItem curve = graphPane.AddBar(string.Empty, null, netto.ToArray(), Color.Red);
                 curve.Bar.Fill = new Fill(Color.Blue, Color.LightYellow, Color.Blue);
             }
             if (showMarginGraphCheckBox.Checked)
@@ -234,31 +234,31 @@ namespace SelroTro.TabelaObrotow
             // to 10 Jan in 4-day steps gives 1–4, 5–8 and 9–10.
             do
             {
-                DateTime loopToDate = fromDate;
-                DateTime loopFromDate = fromDate;
-                // Only Days and Months step forward; any other combo index leaves loopToDate equal
+                DateTime nextFromDate = fromDate;
+                DateTime periodToDate = fromDate;
+                // Only Days and Months step forward; any other combo index leaves nextFromDate equal
                 // to fromDate, and the loop would never advance.
                 switch ((TimePeriodType)timePeriodTypeComboBox.SelectedIndex)
                 {
                     case TimePeriodType.Days:
-                        // An edOkres value of 0 gives loopToDate equal to fromDate, so fromDate
+                        // An edOkres value of 0 gives nextFromDate equal to fromDate, so fromDate
                         // never moves past toDate and the loop does not end.
-                        loopToDate = fromDate.AddDays((int)edOkres.Value);
-                        loopFromDate = loopToDate.AddDays(-1);
+                        nextFromDate = fromDate.AddDays((int)edOkres.Value);
+                        periodToDate = nextFromDate.AddDays(-1);
                         break;
                     case TimePeriodType.Months:
-                        loopToDate = fromDate.AddMonths((int)edOkres.Value);
-                        loopFromDate = loopToDate.AddDays(-1);
+                        nextFromDate = fromDate.AddMonths((int)edOkres.Value);
+                        periodToDate = nextFromDate.AddDays(-1);
                         break;
                 }
                 // Clamping only the end of the last period keeps the totals from reading turnovers
                 // past the chosen range.
-                if (loopFromDate > toDate)
-                    loopFromDate = toDate;
-                timePeriods.Add(new TimePeriod(index, fromDate, loopFromDate));
+                if (periodToDate > toDate)
+                    periodToDate = toDate;
+                timePeriods.Add(new TimePeriod(index, fromDate, periodToDate));
                 // The next period starts exactly where this one's exclusive end lies, so
                 // consecutive periods neither overlap nor leave gaps.
-                fromDate = loopToDate;
+                fromDate = nextFromDate;
                 index++;
             }
             while (fromDate <= toDate);
@@ -276,19 +276,19 @@ namespace SelroTro.TabelaObrotow
                 // so many short periods over a long range slow the refresh noticeably.
                 TurnoversBasicParams parameters = new TurnoversBasicParams(timePeriod.FromDate, timePeriod.ToDate, _branchId, _depotId);
                 TurnoversCalendarInfo row = _turnoversRepository.GetTurnoverForCalendar(parameters, _opiekunProdId, _opiekunKontrId, ShouldIncludeServiceMargin);
-                decimal frv = row.BasicInfo.WorthInfo.NetWorth;
+                decimal netto = row.BasicInfo.WorthInfo.NetWorth;
                 decimal brutto = row.BasicInfo.WorthInfo.GrossWorth;
                 decimal marza = row.BasicInfo.Margin;
-                decimal jam = row.Quantity;
+                decimal ilosc = row.Quantity;
                 // Rounded to two places with midpoint away from zero, so 12.345 shows as 12.35
                 // rather than banker's 12.34.
-                decimal marzaProcent = Math.Round(PercentageCalculator.GetMarginPercentage(frv, marza), 2, MidpointRounding.AwayFromZero);
+                decimal marzaProcent = Math.Round(PercentageCalculator.GetMarginPercentage(netto, marza), 2, MidpointRounding.AwayFromZero);
 
-                containerListViewItem.SubItems[3].Text = frv.ToDefaultUiFormat();
+                containerListViewItem.SubItems[3].Text = netto.ToDefaultUiFormat();
                 containerListViewItem.SubItems[4].Text = brutto.ToDefaultUiFormat();
                 containerListViewItem.SubItems[5].Text = marza.ToDefaultUiFormat();
                 containerListViewItem.SubItems[6].Text = marzaProcent.ToDefaultUiFormat();
-                containerListViewItem.SubItems[7].Text = jam.ToDefaultUiFormat(); ;
+                containerListViewItem.SubItems[7].Text = ilosc.ToDefaultUiFormat(); ;
             }
             turnoversByTimePeriodsTable.EndUpdate();
             // Selecting the first row triggers that row's selection handlers, which refresh
@@ -333,12 +333,12 @@ namespace SelroTro.TabelaObrotow
                 return;
 
             string contractorName = turnoversDetailsTable.SelectedItems[0].Text;
-            int Kontr_id = GetContractorIdByAbbreviationFromContractorsInfosOrDefault(contractorName);
+            int contractorId = GetContractorIdByAbbreviationFromContractorsInfosOrDefault(contractorName);
 
-            if (Kontr_id == 0)
+            if (contractorId == 0)
                 return;
 
-            CLKontrahent kontrahent = CLKontrahent.ZaladujKontrahenta(Kontr_id);
+            CLKontrahent kontrahent = CLKontrahent.ZaladujKontrahenta(contractorId);
 
             if (kontrahent == null || kontrahent.Kontr_id == 0)
                 return;
@@ -361,9 +361,9 @@ namespace SelroTro.TabelaObrotow
                     dzien = String.Empty;
                     break;
                 case CalendarHierarchy.Days:
-                    ContainerListViewItem mounth = row.ParentItem;
-                    rok = mounth.ParentItem.Text;
-                    miesiac = mounth.Text;
+                    ContainerListViewItem month = row.ParentItem;
+                    rok = month.ParentItem.Text;
+                    miesiac = month.Text;
                     dzien = row.Text;
                     break;
             }

@@ -139,7 +139,7 @@ namespace SelroTro.TabelaObrotow
         private TabControl turnoversCalendarTabControl;
         private TabPage calendarPage;
         private TabPage turnoversTimePeriodsPage;
-        private GroupBox a;
+        private GroupBox timePeriodsRangeGroupBox;
         private Label label12;
         private NumericUpDown edOkres;
         private Label label1;

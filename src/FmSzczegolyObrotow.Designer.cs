@@ -90,7 +90,7 @@ namespace SelroTro.TabelaObrotow
       this.Name = "FmSzczegolyObrotow";
       this.ShowIcon = false;
       this.Text = "FmSzczegoly";
-      this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FmAnalizySzczegoly_KeyDown);
+      this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FmSzczegolyObrotow_KeyDown);
       this.ResumeLayout(false);
 
     }

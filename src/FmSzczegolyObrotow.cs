@@ -57,16 +57,16 @@ namespace SelroTro.TabelaObrotow
       }
 
       // One prefix is passed, with an empty int array as the last argument.
-      string[] tmp;
+      string[] dane;
       try
       {
-        tmp = zwObroty.ZwrocObrotyArtykulPrefiks(dataOd, dataDo, new string[] { prefiks }, new int[0]);
+        dane = zwObroty.ZwrocObrotyArtykulPrefiks(dataOd, dataDo, new string[] { prefiks }, new int[0]);
       }
       finally
       {
         mPostep.Zamknij();
       }
-      WypelnijDane(tmp);
+      WypelnijDane(dane);
       this.Text = " Prefiks " + prefiks;
     }
     #endregion
@@ -122,7 +122,7 @@ namespace SelroTro.TabelaObrotow
         //wartości nazw kolumn z bazy
         //ArtPrefiks, ArtIndeks, ArtNazwa, ArtRotacja, ArtWartNetto, ArtWartBrutto, ArtWartMarza, ArtIlosc
 
-        string[] t1 = x[0].Split('$');
+        string[] artykul = x[0].Split('$');
 
         // Netto, brutto, margin and quantity are taken from fields 1 to 4 of each record.
         decimal wartoscNetto = PBExtensions.ToDecimal(x[1]);
@@ -135,20 +135,20 @@ namespace SelroTro.TabelaObrotow
         ContainerListViewItem clvItem = clvSzczegoly.Items.Add("");
 
         //Prefiks
-        clvItem.SubItems[0].Text = t1[0];
-        dr[0] = t1[0];
+        clvItem.SubItems[0].Text = artykul[0];
+        dr[0] = artykul[0];
 
         //Indeks
-        clvItem.SubItems[1].Text = t1[1];
-        dr[1] = t1[1];
+        clvItem.SubItems[1].Text = artykul[1];
+        dr[1] = artykul[1];
 
         //Nazwa
-        clvItem.SubItems[2].Text = t1[2];
-        dr[2] = t1[2];
+        clvItem.SubItems[2].Text = artykul[2];
+        dr[2] = artykul[2];
 
         //Rotacja
-        clvItem.SubItems[3].Text = t1[3];
-        dr[3] = t1[3];
+        clvItem.SubItems[3].Text = artykul[3];
+        dr[3] = artykul[3];
 
         //Wartość Netto
         clvItem.SubItems[4].Text = wartoscNetto.ToString("### ### ##0.00");
@@ -232,7 +232,7 @@ namespace SelroTro.TabelaObrotow
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void FmAnalizySzczegoly_KeyDown(object sender, KeyEventArgs e)
+    private void FmSzczegolyObrotow_KeyDown(object sender, KeyEventArgs e)
     {
       if (e.KeyCode == Keys.Escape)
       {
