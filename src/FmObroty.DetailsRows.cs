@@ -64,12 +64,12 @@ namespace SelroTro.TabelaObrotow
                 // The four potential columns are always the last four, so they are addressed from
                 // the end of the column list. This keeps them right however many leading columns
                 // the table has.
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 4].Text =
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialMp].Text =
                     turnoversDetailsForContractor.PotentialMp.ToDefaultUiFormat();
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 3].Text = potentialMpPercent.ToDefaultUiFormat();
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 2].Text =
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialMpPercent].Text = potentialMpPercent.ToDefaultUiFormat();
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialTotal].Text =
                     turnoversDetailsForContractor.PotentialTotal.ToDefaultUiFormat();
-                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - 1].Text = potentialTotalPercent.ToDefaultUiFormat();
+                containerListViewItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialTotalPercent].Text = potentialTotalPercent.ToDefaultUiFormat();
             }
         }
 
@@ -104,26 +104,26 @@ namespace SelroTro.TabelaObrotow
         {
             // The basic columns sit at fixed offsets from the end (Count-10 to Count-5), just
             // before the four potential columns that the contractor view fills.
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 10].Text =
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net].Text =
                 basicInfo.WorthInfo.NetWorth.ToDefaultUiFormat();
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 9].Text =
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross].Text =
                 basicInfo.WorthInfo.GrossWorth.ToDefaultUiFormat();
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 8].Text = basicInfo.Margin.ToDefaultUiFormat();
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Margin].Text = basicInfo.Margin.ToDefaultUiFormat();
             decimal marginPercentValue = PercentageCalculator.GetMarginPercentage(
                 basicInfo.WorthInfo.NetWorth,
                 basicInfo.Margin);
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 7].Text = marginPercentValue.ToDefaultUiFormat();
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.MarginPercent].Text = marginPercentValue.ToDefaultUiFormat();
             // The denominator for the share is the turnover stored as a boxed decimal in the Tag
             // of the selected calendar row. A calendar row must be selected, and its Tag must hold
             // a decimal, or this cast throws.
-            decimal sumTurnoverValue = (decimal) turnoversCalendarTable.SelectedItems[0].SubItems[1].Tag;
+            decimal sumTurnoverValue = (decimal) turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.Net].Tag;
             decimal sharePercentageValue = PercentageCalculator.GetSharePercentage(
                 basicInfo.WorthInfo.NetWorth, sumTurnoverValue);
             // Share is rounded to 3 places and written with the plain ToString, not the UI format
             // used by the other columns.
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 6].Text =
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Share].Text =
                 Math.Round(sharePercentageValue, 3).ToString();
-            rowItem.SubItems[turnoversDetailsTable.Columns.Count - 5].Text = quantity.ToDefaultUiFormat();
+            rowItem.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Quantity].Text = quantity.ToDefaultUiFormat();
         }
 
         private List<ContainerListViewColumnHeader> ExtractVisiblePrefixesFromTurnoverDetailsTable()
@@ -177,13 +177,13 @@ namespace SelroTro.TabelaObrotow
                 case TurnoverDetailsFilters.Turnover:
                     // These sub-item indexes follow the calendar table columns: 1 net, 2 gross, 3
                     // margin, 4 margin percent, 5 quantity.
-                    return CLOgolne.NettoBrutto ? sumItem.SubItems[1].Text : sumItem.SubItems[2].Text;
+                    return CLOgolne.NettoBrutto ? sumItem.SubItems[(int)TurnoversCalendarColumns.Net].Text : sumItem.SubItems[(int)TurnoversCalendarColumns.Gross].Text;
                 case TurnoverDetailsFilters.Margin:
-                    return sumItem.SubItems[3].Text;
+                    return sumItem.SubItems[(int)TurnoversCalendarColumns.Margin].Text;
                 case TurnoverDetailsFilters.MarginPercent:
-                    return sumItem.SubItems[4].Text;
+                    return sumItem.SubItems[(int)TurnoversCalendarColumns.MarginPercent].Text;
                 case TurnoverDetailsFilters.Quantity:
-                    return sumItem.SubItems[5].Text;
+                    return sumItem.SubItems[(int)TurnoversCalendarColumns.Quantity].Text;
                 default:
                     return string.Empty;
             }
@@ -437,19 +437,19 @@ namespace SelroTro.TabelaObrotow
 
             // Net and gross columns are shown alternately. The visible one follows NettoBrutto in
             // each table.
-            turnoversCalendarTable.Columns[2].Visible = !CLOgolne.NettoBrutto;
-            turnoversComparisonTable.Columns[2].Visible = !CLOgolne.NettoBrutto;
-            turnoversByTimePeriodsTable.Columns[4].Visible = !CLOgolne.NettoBrutto;
+            turnoversCalendarTable.Columns[(int)TurnoversCalendarColumns.Gross].Visible = !CLOgolne.NettoBrutto;
+            turnoversComparisonTable.Columns[(int)TurnoversComparisonColumns.Gross].Visible = !CLOgolne.NettoBrutto;
+            turnoversByTimePeriodsTable.Columns[(int)TurnoversTimePeriodColumns.Gross].Visible = !CLOgolne.NettoBrutto;
 
-            turnoversCalendarTable.Columns[1].Visible = CLOgolne.NettoBrutto;
-            turnoversComparisonTable.Columns[1].Visible = CLOgolne.NettoBrutto;
-            turnoversByTimePeriodsTable.Columns[3].Visible = CLOgolne.NettoBrutto;
+            turnoversCalendarTable.Columns[(int)TurnoversCalendarColumns.Net].Visible = CLOgolne.NettoBrutto;
+            turnoversComparisonTable.Columns[(int)TurnoversComparisonColumns.Net].Visible = CLOgolne.NettoBrutto;
+            turnoversByTimePeriodsTable.Columns[(int)TurnoversTimePeriodColumns.Net].Visible = CLOgolne.NettoBrutto;
 
-            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 10].Visible = CLOgolne.NettoBrutto;
+            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net].Visible = CLOgolne.NettoBrutto;
             // In prefix view the gross column is not toggled; the data is fetched again instead.
             if (!showTurnoversDetailsByPrefixesCheckBox.Checked)
             {
-                turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 9].Visible =
+                turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross].Visible =
                     !CLOgolne.NettoBrutto;
             }
             else
@@ -544,9 +544,9 @@ namespace SelroTro.TabelaObrotow
             {
                 // Sums are rebuilt from the displayed text. Spaces from the UI format are removed
                 // so that decimal.Parse under the current culture accepts the text.
-                turnoversValueSum += decimal.Parse(item.SubItems[1].Text.Replace(" ", ""));
-                grossWorthSum += decimal.Parse(item.SubItems[2].Text.Replace(" ", ""));
-                marginValueSum += decimal.Parse(item.SubItems[3].Text.Replace(" ", ""));
+                turnoversValueSum += decimal.Parse(item.SubItems[(int)TurnoversComparisonColumns.Net].Text.Replace(" ", ""));
+                grossWorthSum += decimal.Parse(item.SubItems[(int)TurnoversComparisonColumns.Gross].Text.Replace(" ", ""));
+                marginValueSum += decimal.Parse(item.SubItems[(int)TurnoversComparisonColumns.Margin].Text.Replace(" ", ""));
             }
 
             turnoversComparisonNetSumLabel.Text = turnoversValueSum.ToDefaultUiFormat();
@@ -561,7 +561,7 @@ namespace SelroTro.TabelaObrotow
         private void ShowTurnoverDetailsGraph()
         {
             // There is no graph without a details selection or for a calendar row at level 4.
-            if (turnoversDetailsTable.SelectedItems.Count == 0 || turnoversCalendarTable.SelectedItems[0].Level == 4)
+            if (turnoversDetailsTable.SelectedItems.Count == 0 || (CalendarHierarchy)turnoversCalendarTable.SelectedItems[0].Level == CalendarHierarchy.Days)
             {
                 return;
             }
@@ -578,7 +578,7 @@ namespace SelroTro.TabelaObrotow
             // selection graphs its siblings through the parent.
             if (selectedDetailsItem.Text == Properties.Resources.Sum_Column)
             {
-                if (selectedCalendarItem.Level == 1)
+                if ((CalendarHierarchy)selectedCalendarItem.Level == CalendarHierarchy.Overall)
                 {
                     RefreshGraph(selectedCalendarItem.Items);
                     return;

@@ -48,7 +48,7 @@ namespace SelroTro.TabelaObrotow
 
             // A year row, or an expanded row, refreshes its own children. A collapsed month or day
             // refreshes its parent's children, so the siblings shown in the graph stay current.
-            if (selectedItem.Level == 1 || selectedItem.Expanded)
+            if ((CalendarHierarchy)selectedItem.Level == CalendarHierarchy.Overall || selectedItem.Expanded)
             {
                 PopulateTurnoversCalendarTable(selectedItem);
             }
@@ -61,9 +61,9 @@ namespace SelroTro.TabelaObrotow
             // because those read _selectedFromDate and _selectedToDate.
             var turnoverDetailsHeader = GetTurnoverDetailsTitle(selectedItem);
             turnoverDetailsTitle.Text = turnoverDetailsHeader;
-            // Potential columns apply only to a single day and only in the non-prefix layout.
+            // Potential columns apply only to a month and only in the non-prefix layout.
             // TogglePotentialColumnsInTurnoversDetailsTable hides them in every other case.
-            var shouldShowPotentials = selectedItem.Level == 3 && !showTurnoversDetailsByPrefixesCheckBox.Checked;
+            var shouldShowPotentials = (CalendarHierarchy)selectedItem.Level == CalendarHierarchy.Months && !showTurnoversDetailsByPrefixesCheckBox.Checked;
             TogglePotentialColumnsInTurnoversDetailsTable(shouldShowPotentials);
             UpdateSelectedDates(selectedItem);
 
@@ -263,7 +263,7 @@ namespace SelroTro.TabelaObrotow
         /// </summary>
         private ContainerListViewItemCollection GetDataFromTurnoversCalendarTableForGraph()
         {
-            if (turnoversCalendarTable.SelectedItems[0].Level == 1)
+            if ((CalendarHierarchy)turnoversCalendarTable.SelectedItems[0].Level == CalendarHierarchy.Overall)
             {
                 return turnoversCalendarTable.SelectedItems[0].Items;
             }
@@ -332,10 +332,10 @@ namespace SelroTro.TabelaObrotow
             // GetColumnHeadersForTurnoverDetailsList returns them at the end of its array and they
             // are added after the prefix columns. Adding a column after them would shift these
             // indexes onto the wrong headers.
-            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 4].Visible = shouldShowPotentials;
-            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 3].Visible = shouldShowPotentials;
-            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 2].Visible = shouldShowPotentials;
-            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - 1].Visible = shouldShowPotentials;
+            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialMp].Visible = shouldShowPotentials;
+            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialMpPercent].Visible = shouldShowPotentials;
+            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialTotal].Visible = shouldShowPotentials;
+            turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.PotentialTotalPercent].Visible = shouldShowPotentials;
         }
 
         private void SetTurnoversDetailsTableColumns()
@@ -352,7 +352,7 @@ namespace SelroTro.TabelaObrotow
                 var prefixHeader = new ContainerListViewColumnHeader(prefix, 95, ContentAlignment.MiddleRight)
                 {
                     Visible = showTurnoversDetailsByPrefixesCheckBox.Checked &&
-                              !(turnoversDetailsTable.Columns.Count > 4)
+                              !(turnoversDetailsTable.Columns.Count > TurnoversConsts.PrefixesQuantity)
                 };
 
                 turnoversDetailsTable.Columns.Add(prefixHeader);
@@ -493,16 +493,16 @@ namespace SelroTro.TabelaObrotow
             // -1, -5 is quantity, -6 share %, -7 margin %, -8 margin net, -9 gross and -10 net.
             // Share % (-6) is skipped, so calendar sub-items 1 to 5 map to net, gross, margin net,
             // margin % and quantity.
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 10].Text =
-                calendarSelectedItem.SubItems[1].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 9].Text =
-                calendarSelectedItem.SubItems[2].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 8].Text =
-                calendarSelectedItem.SubItems[3].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 7].Text =
-                calendarSelectedItem.SubItems[4].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 5].Text =
-                calendarSelectedItem.SubItems[5].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net].Text =
+                calendarSelectedItem.SubItems[(int)TurnoversCalendarColumns.Net].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross].Text =
+                calendarSelectedItem.SubItems[(int)TurnoversCalendarColumns.Gross].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Margin].Text =
+                calendarSelectedItem.SubItems[(int)TurnoversCalendarColumns.Margin].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.MarginPercent].Text =
+                calendarSelectedItem.SubItems[(int)TurnoversCalendarColumns.MarginPercent].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Quantity].Text =
+                calendarSelectedItem.SubItems[(int)TurnoversCalendarColumns.Quantity].Text;
             turnoversDetailsTable.EndUpdate();
         }
 
@@ -584,16 +584,16 @@ namespace SelroTro.TabelaObrotow
             // Time-period rows carry their values from sub-item 3 onward, so sub-items 3 to 7 fill
             // the same five target columns as the calendar copy. The caller only gets here when a
             // time-period row is selected.
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 10].Text =
-                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[3].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 9].Text =
-                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[4].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 8].Text =
-                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[5].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 7].Text =
-                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[6].Text;
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - 5].Text =
-                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[7].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net].Text =
+                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[(int)TurnoversTimePeriodColumns.Net].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross].Text =
+                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[(int)TurnoversTimePeriodColumns.Gross].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Margin].Text =
+                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[(int)TurnoversTimePeriodColumns.Margin].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.MarginPercent].Text =
+                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[(int)TurnoversTimePeriodColumns.MarginPercent].Text;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Quantity].Text =
+                turnoversByTimePeriodsTable.SelectedItems[0].SubItems[(int)TurnoversTimePeriodColumns.Quantity].Text;
         }
 
         private void CopySelectedCalendarTurnover()
@@ -603,16 +603,16 @@ namespace SelroTro.TabelaObrotow
             // These use the same end-relative mapping as SetTurnoverDetailsSum: calendar sub-items
             // 1 to 5 go to net, gross, margin net, margin % and quantity, and share % is left
             // unchanged.
-            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - 10].Text = 
-                turnoversCalendarTable.SelectedItems[0].SubItems[1].Text;
-            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - 9].Text =
-                turnoversCalendarTable.SelectedItems[0].SubItems[2].Text;
-            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - 8].Text = 
-                turnoversCalendarTable.SelectedItems[0].SubItems[3].Text;
-            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - 7].Text =
-                turnoversCalendarTable.SelectedItems[0].SubItems[4].Text;
-            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - 5].Text =
-                turnoversCalendarTable.SelectedItems[0].SubItems[5].Text;
+            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net].Text = 
+                turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.Net].Text;
+            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross].Text =
+                turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.Gross].Text;
+            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Margin].Text = 
+                turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.Margin].Text;
+            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.MarginPercent].Text =
+                turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.MarginPercent].Text;
+            turnoverDetailsSum.SubItems[turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Quantity].Text =
+                turnoversCalendarTable.SelectedItems[0].SubItems[(int)TurnoversCalendarColumns.Quantity].Text;
         }
 
         private void PopulateTurnoverDetailsTableWithContractorTurnoversByPrefixes(ICollection turnoverDetailsRows,

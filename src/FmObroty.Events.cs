@@ -15,6 +15,7 @@ using SelroTro.Ogolne;
 using SelroTro.Ogolne.Extensions;
 using SelroTro.TabelaObrotow.Models;
 using SelroTro.TabelaObrotow.Models.Contractor;
+using SelroTro.TabelaObrotow.Models.Enums;
 using SelroTro.TabelaObrotow.Models.TurnoverInfo;
 using SelroTro.TabelaObrotow.Properties;
 using SelroTro.TabelaObrotow.Repositories.Parameters;
@@ -60,9 +61,9 @@ namespace SelroTro.TabelaObrotow
                     }
                 }
 
-                // The potential columns are turned on only when the selected calendar row is at
-                // level 3.
-                TogglePotentialColumnsInTurnoversDetailsTable(turnoversCalendarTable.SelectedItems?[0].Level == 3);
+                // The potential columns are turned on only when the selected calendar row is a
+                // month.
+                TogglePotentialColumnsInTurnoversDetailsTable((CalendarHierarchy?)turnoversCalendarTable.SelectedItems?[0].Level == CalendarHierarchy.Months);
             }
             else
             {
@@ -75,7 +76,7 @@ namespace SelroTro.TabelaObrotow
                         // Index 0 always stays visible because the loop skips it. Example: scroll
                         // value 2 shows columns 3, 4, 5 and 6.
                         if (column.Index - 1 >= turnoversDetailsPrefixesHorizontalScroll.Value &&
-                            column.Index - 1 < turnoversDetailsPrefixesHorizontalScroll.Value + 4 ||
+                            column.Index - 1 < turnoversDetailsPrefixesHorizontalScroll.Value + TurnoversConsts.PrefixesQuantity ||
                              column.Index == turnoversDetailsTable.Columns.Count - _iloscKolGl)
                         {
                             column.Visible = true;
@@ -206,31 +207,31 @@ namespace SelroTro.TabelaObrotow
                         .GetContractorTurnovers(turnoversBasicParams, new[] { contractorId }, new[] { selectedPrefix }, _opiekunProdId, _opiekunKontrId, ShouldIncludeServiceMargin)
                         .FirstOrDefault(x => x.ContractorId == contractorId && x.Prefix == selectedPrefix) ?? new TurnoversDetailsByContractorInfo();
 
-                    item.SubItems[1].Text = turnoverByPrefixForContractorInfo.BasicInfo.WorthInfo.NetWorth.ToDefaultUiFormat();
-                    item.SubItems[2].Text = turnoverByPrefixForContractorInfo.BasicInfo.WorthInfo.GrossWorth.ToDefaultUiFormat();
-                    item.SubItems[3].Text = turnoverByPrefixForContractorInfo.BasicInfo.Margin.ToDefaultUiFormat();
+                    item.SubItems[(int)TurnoversComparisonColumns.Net].Text = turnoverByPrefixForContractorInfo.BasicInfo.WorthInfo.NetWorth.ToDefaultUiFormat();
+                    item.SubItems[(int)TurnoversComparisonColumns.Gross].Text = turnoverByPrefixForContractorInfo.BasicInfo.WorthInfo.GrossWorth.ToDefaultUiFormat();
+                    item.SubItems[(int)TurnoversComparisonColumns.Margin].Text = turnoverByPrefixForContractorInfo.BasicInfo.Margin.ToDefaultUiFormat();
 
                     var marginPercentage = PercentageCalculator.GetMarginPercentage(turnoverByPrefixForContractorInfo.BasicInfo.WorthInfo.NetWorth,
                          turnoverByPrefixForContractorInfo.BasicInfo.Margin);
 
-                    item.SubItems[4].Text = marginPercentage.ToDefaultUiFormat();
-                    item.SubItems[5].Text = turnoverByPrefixForContractorInfo.Quantity.ToDefaultUiFormat();
+                    item.SubItems[(int)TurnoversComparisonColumns.MarginPercent].Text = marginPercentage.ToDefaultUiFormat();
+                    item.SubItems[(int)TurnoversComparisonColumns.Quantity].Text = turnoverByPrefixForContractorInfo.Quantity.ToDefaultUiFormat();
                 }
                 else
                 {
                     // The figures are copied from fixed offsets counted back from the end of the
                     // row: net at -10, gross at -9, margin at -8, margin % at -7 and quantity at
                     // -5. These must match the trailing column layout of the details table.
-                    item.SubItems[1].Text = selectedItem.SubItems[selectedItem.SubItems.Count - 10].Text;
-                    item.SubItems[2].Text = selectedItem.SubItems[selectedItem.SubItems.Count - 9].Text;
-                    item.SubItems[3].Text = selectedItem.SubItems[selectedItem.SubItems.Count - 8].Text;
-                    item.SubItems[4].Text = selectedItem.SubItems[selectedItem.SubItems.Count - 7].Text;
-                    item.SubItems[5].Text = selectedItem.SubItems[selectedItem.SubItems.Count - 5].Text;
+                    item.SubItems[(int)TurnoversComparisonColumns.Net].Text = selectedItem.SubItems[selectedItem.SubItems.Count - (int)TurnoversColumns.Net].Text;
+                    item.SubItems[(int)TurnoversComparisonColumns.Gross].Text = selectedItem.SubItems[selectedItem.SubItems.Count - (int)TurnoversColumns.Gross].Text;
+                    item.SubItems[(int)TurnoversComparisonColumns.Margin].Text = selectedItem.SubItems[selectedItem.SubItems.Count - (int)TurnoversColumns.Margin].Text;
+                    item.SubItems[(int)TurnoversComparisonColumns.MarginPercent].Text = selectedItem.SubItems[selectedItem.SubItems.Count - (int)TurnoversColumns.MarginPercent].Text;
+                    item.SubItems[(int)TurnoversComparisonColumns.Quantity].Text = selectedItem.SubItems[selectedItem.SubItems.Count - (int)TurnoversColumns.Quantity].Text;
                 }
 
                 if (_turnoversGrouping == TurnoversGrouping.Contractors)
                 {
-                    item.SubItems[6].Text = contractorInfo?.Supervisor ?? string.Empty;
+                    item.SubItems[(int)TurnoversComparisonColumns.Supervisor].Text = contractorInfo?.Supervisor ?? string.Empty;
                 }
             }
 

@@ -284,11 +284,11 @@ namespace SelroTro.TabelaObrotow
                 // rather than banker's 12.34.
                 decimal marzaProcent = Math.Round(PercentageCalculator.GetMarginPercentage(netto, marza), 2, MidpointRounding.AwayFromZero);
 
-                containerListViewItem.SubItems[3].Text = netto.ToDefaultUiFormat();
-                containerListViewItem.SubItems[4].Text = brutto.ToDefaultUiFormat();
-                containerListViewItem.SubItems[5].Text = marza.ToDefaultUiFormat();
-                containerListViewItem.SubItems[6].Text = marzaProcent.ToDefaultUiFormat();
-                containerListViewItem.SubItems[7].Text = ilosc.ToDefaultUiFormat(); ;
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Net].Text = netto.ToDefaultUiFormat();
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Gross].Text = brutto.ToDefaultUiFormat();
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Margin].Text = marza.ToDefaultUiFormat();
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.MarginPercent].Text = marzaProcent.ToDefaultUiFormat();
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Quantity].Text = ilosc.ToDefaultUiFormat(); ;
             }
             turnoversByTimePeriodsTable.EndUpdate();
             // Selecting the first row triggers that row's selection handlers, which refresh
@@ -547,7 +547,7 @@ namespace SelroTro.TabelaObrotow
                 if (column.Index != 0 && column.Index < turnoversDetailsTable.Columns.Count - _iloscKolGl)
                 {
                     column.Visible = column.Index - 1 >= turnoversDetailsPrefixesHorizontalScroll.Value &&
-                                     column.Index - 1 < turnoversDetailsPrefixesHorizontalScroll.Value + 4;
+                                     column.Index - 1 < turnoversDetailsPrefixesHorizontalScroll.Value + TurnoversConsts.PrefixesQuantity;
                 }
             }
 

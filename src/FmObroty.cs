@@ -35,10 +35,10 @@ namespace SelroTro.TabelaObrotow
         const string PodgladObrotowHandlowcow = "RTA";
 
 
-        private readonly Font _smallFont = new Font("Arial", 8.5f, FontStyle.Regular);
-        private readonly Font _normalFont = new Font("Arial", 9f, FontStyle.Regular);
-        private readonly Font _titleFont = new Font("Arial", 10f, FontStyle.Regular);
-        private readonly Font _titleBoldFont = new Font("Arial", 10f, FontStyle.Bold);
+        private readonly Font _smallFont = new Font(TurnoversConsts.FontName, 8.5f, FontStyle.Regular);
+        private readonly Font _normalFont = new Font(TurnoversConsts.FontName, 9f, FontStyle.Regular);
+        private readonly Font _titleFont = new Font(TurnoversConsts.FontName, 10f, FontStyle.Regular);
+        private readonly Font _titleBoldFont = new Font(TurnoversConsts.FontName, 10f, FontStyle.Bold);
 
         private readonly ITurnoversRepository _turnoversRepository;
         private readonly IWorthInfoRepository _worthInfoRepository;
@@ -525,19 +525,19 @@ namespace SelroTro.TabelaObrotow
 
             // Subitem indexes follow the column order in SetTurnoversCalendarColumns: 1 net, 2
             // gross, 3 margin, 4 margin percent, 5 quantity.
-            rowItem.SubItems[1].Text = info.BasicInfo.WorthInfo.NetWorth.ToDefaultUiFormat();
-            rowItem.SubItems[2].Text = info.BasicInfo.WorthInfo.GrossWorth.ToDefaultUiFormat();
-            rowItem.SubItems[3].Text = info.BasicInfo.Margin.ToDefaultUiFormat();
-            rowItem.SubItems[4].Text = PercentageCalculator.GetMarginPercentage(info.BasicInfo.WorthInfo.NetWorth, info.BasicInfo.Margin).ToDefaultUiFormat();
-            rowItem.SubItems[5].Text = info.Quantity.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Net].Text = info.BasicInfo.WorthInfo.NetWorth.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Gross].Text = info.BasicInfo.WorthInfo.GrossWorth.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Margin].Text = info.BasicInfo.Margin.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.MarginPercent].Text = PercentageCalculator.GetMarginPercentage(info.BasicInfo.WorthInfo.NetWorth, info.BasicInfo.Margin).ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Quantity].Text = info.Quantity.ToDefaultUiFormat();
 
             // The Tags keep the raw decimals next to the formatted text, so the values can be read
             // back without parsing the UI format.
-            rowItem.SubItems[1].Tag = info.BasicInfo.WorthInfo.NetWorth;
-            rowItem.SubItems[2].Tag = info.BasicInfo.WorthInfo.GrossWorth;
-            rowItem.SubItems[3].Tag = info.BasicInfo.Margin;
-            rowItem.SubItems[4].Tag = PercentageCalculator.GetMarginPercentage(info.BasicInfo.WorthInfo.NetWorth, info.BasicInfo.Margin);
-            rowItem.SubItems[5].Tag = info.Quantity;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Net].Tag = info.BasicInfo.WorthInfo.NetWorth;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Gross].Tag = info.BasicInfo.WorthInfo.GrossWorth;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Margin].Tag = info.BasicInfo.Margin;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.MarginPercent].Tag = PercentageCalculator.GetMarginPercentage(info.BasicInfo.WorthInfo.NetWorth, info.BasicInfo.Margin);
+            rowItem.SubItems[(int)TurnoversCalendarColumns.Quantity].Tag = info.Quantity;
         }
 
         private void SetDepotTurnoversForCalendar(ContainerListViewItem rowItem, DateTime date)
@@ -546,17 +546,17 @@ namespace SelroTro.TabelaObrotow
 
             // Indexes 6 to 9 are depot net, depot quantity, value with Pz, and difference percent,
             // matching the column order.
-            rowItem.SubItems[6].Text = info.NetWorth.ToDefaultUiFormat();
-            rowItem.SubItems[7].Text = info.Quantity.ToDefaultUiFormat();
-            rowItem.SubItems[8].Text = info.PzNetWorth.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotNet].Text = info.NetWorth.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotQuantity].Text = info.Quantity.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotNetPz].Text = info.PzNetWorth.ToDefaultUiFormat();
 
-            rowItem.SubItems[6].Tag = info.NetWorth;
-            rowItem.SubItems[7].Tag = info.Quantity;
-            rowItem.SubItems[8].Tag = info.PzNetWorth;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotNet].Tag = info.NetWorth;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotQuantity].Tag = info.Quantity;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotNetPz].Tag = info.PzNetWorth;
 
             decimal differencePercent = PercentageCalculator.GetDepotDifferencePercentage(info.NetWorth, info.PzNetWorth);
-            rowItem.SubItems[9].Text = differencePercent.ToDefaultUiFormat();
-            rowItem.SubItems[9].Tag = differencePercent;
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotDifference].Text = differencePercent.ToDefaultUiFormat();
+            rowItem.SubItems[(int)TurnoversCalendarColumns.DepotDifference].Tag = differencePercent;
         }
         private void PopulateTurnoversCalendarTable(ContainerListViewItem item)
         {

@@ -1,7 +1,8 @@
 namespace SelroTro.TabelaObrotow.Models.Enums
 {
     /// <summary>
-    /// Turnover table column numbers start at 1. The order of the members sets their positions.
+    /// The details table's trailing columns, counted back from its end: the column of each member
+    /// is Columns.Count minus its value, so PotentialTotalPercent is the last one.
     /// </summary>
     internal enum TurnoversColumns
     {

@@ -1,7 +1,7 @@
 namespace SelroTro.TabelaObrotow.Models.Enums
 {
     /// <summary>
-    /// Numbering starts at 3, so Net sits in the third column.
+    /// Numbering starts at 3, after the period, from-date and to-date columns.
     /// </summary>
     internal enum TurnoversTimePeriodColumns
     {
