@@ -228,7 +228,7 @@ namespace SelroTro.TabelaObrotow
             RadioButton rb = sender as RadioButton;
 
             //Wybranie odpowiedniej listy//
-            if ((sender as RadioButton) == rbAtr)
+            if (rb == rbAtr)
             {
                 listaOdswiez = KolumnyAtrybut;
             }

@@ -30,8 +30,7 @@ namespace SelroTro.TabelaObrotow
             TurnoversDetailsByContractorExtendedInfo[] turnoversDetailsByContractorExtendedInfos)
         {
             turnoversDetailsTable.BeginUpdate();
-            foreach (
-                ContainerListViewItem containerListViewItem in turnoverDetailsRows.Cast<ContainerListViewItem>())
+            foreach (ContainerListViewItem containerListViewItem in turnoverDetailsRows)
             {
                 if(IsEndOfPageRow(containerListViewItem)) continue;
                 // Rows are matched to turnover data through the abbreviation-to-id lookup. An
@@ -78,9 +77,7 @@ namespace SelroTro.TabelaObrotow
             TurnoversDetailsByPrefixInfo[] turnoversDetailsByPrefixInfos)
         {
             turnoversDetailsTable.BeginUpdate();
-            foreach (
-                ContainerListViewItem rowItem in
-                    turnoverDetailsRows.Cast<ContainerListViewItem>())
+            foreach (ContainerListViewItem rowItem in turnoverDetailsRows)
             {
                 if(IsEndOfPageRow(rowItem)) continue;
                 rowItem.Visible = true;
@@ -478,7 +475,7 @@ namespace SelroTro.TabelaObrotow
         {
             // The documents module receives the parameter string in the form d|f|from|to for the
             // selected period.
-            string moduleParams = $"d|{"f"}|{_selectedFromDate}|{_selectedToDate}";
+            string moduleParams = $"d|f|{_selectedFromDate}|{_selectedToDate}";
             // An open documents window for this contractor gets the new parameters and is brought
             // to front, and no new documents form is created.
             foreach (Form mch in MdiParent.MdiChildren)

@@ -59,8 +59,7 @@ namespace SelroTro.TabelaObrotow
 
             // The title and dates must be set before the graph, table and worth labels update,
             // because those read _selectedFromDate and _selectedToDate.
-            var turnoverDetailsHeader = GetTurnoverDetailsTitle(selectedItem);
-            turnoverDetailsTitle.Text = turnoverDetailsHeader;
+            turnoverDetailsTitle.Text = GetTurnoverDetailsTitle(selectedItem);
             // Potential columns apply only to a month and only in the non-prefix layout.
             // TogglePotentialColumnsInTurnoversDetailsTable hides them in every other case.
             var shouldShowPotentials = (CalendarHierarchy)selectedItem.Level == CalendarHierarchy.Months && !showTurnoversDetailsByPrefixesCheckBox.Checked;
@@ -140,7 +139,6 @@ namespace SelroTro.TabelaObrotow
                 return;
             }
 
-            contractorId = 0;
             prefix = turnoversDetailsTable.SelectedItems[0].Text;
         }
 
@@ -542,7 +540,7 @@ namespace SelroTro.TabelaObrotow
             if (showTurnoversDetailsByPrefixesCheckBox.Checked)
             {
                 PopulateTurnoverDetailsTableWithContractorTurnoversByPrefixes(turnoverDetailsRows,
-                    contractors, contractorTurnoversInfoList ?? new TurnoversDetailsByContractorExtendedInfo[0]);
+                    contractors, contractorTurnoversInfoList);
             }
             else
             {
@@ -646,7 +644,7 @@ namespace SelroTro.TabelaObrotow
                 turnoversDetailsTable.Columns[turnoversDetailsTable.Columns.Count - _iloscKolGl]);
 
             var sum = GetSumByTurnoverDetailsFilter();
-            sumRow.SubItems[turnoversDetailsTable.Columns.Count - (_iloscKolGl)].Text = sum;
+            sumRow.SubItems[turnoversDetailsTable.Columns.Count - _iloscKolGl].Text = sum;
 
             turnoversDetailsTable.EndUpdate();
         }

@@ -453,7 +453,7 @@ namespace SelroTro.TabelaObrotow
             }
 
             ActiveControl = turnoversCalendarTabControl.SelectedTab == calendarPage
-                    ? (Control)turnoversCalendarTable
+                    ? turnoversCalendarTable
                     : turnoversByTimePeriodsTable;
         }
 
@@ -772,7 +772,7 @@ namespace SelroTro.TabelaObrotow
             // new branch before the data is refreshed.
             _branchId = (int)e.ClickedItem.Tag;
 
-            branchesDropDownButton.Text = e.ClickedItem.Text as string;
+            branchesDropDownButton.Text = e.ClickedItem.Text;
 
             FetchDepots();
             RefreshData();
@@ -782,7 +782,7 @@ namespace SelroTro.TabelaObrotow
         {
             _depotId = (int)e.ClickedItem.Tag;
 
-            depotsDropDownButton.Text = e.ClickedItem.Text as string;
+            depotsDropDownButton.Text = e.ClickedItem.Text;
 
             RefreshData();
         }

@@ -16,7 +16,6 @@ using SelroTro.TabelaObrotow.Models.Contractor;
 using SelroTro.TabelaObrotow.Utils;
 using ZedGraph;
 using System.Drawing.Drawing2D;
-using System.Diagnostics.Eventing.Reader;
 using SelroTro.Zwrotnica;
 using SelroTro.Kontrahenci.ORMClasses;
 using System.Collections;
@@ -37,7 +36,7 @@ namespace SelroTro.TabelaObrotow
             {
                 Rect = turnoversGraph.GraphPane.Rect,
             };
-            graphPane.Title.Text = "Obroty" + " " + turnoversCalendarTable.SelectedItems[0].Text;
+            graphPane.Title.Text = "Obroty " + turnoversCalendarTable.SelectedItems[0].Text;
 
             // The title gets the parent year for a month, the suffix "r." for a year, and the
             // first details-column header plus the row title for the overall node.
@@ -128,14 +127,14 @@ namespace SelroTro.TabelaObrotow
         /// Plots the sibling rows with values taken from the table text; the selected row is drawn
         /// as a separate gold bar so it stands out.
         /// </summary>
-        private void RefreshGraph(System.Collections.IEnumerable items)
+        private void RefreshGraph(IEnumerable items)
         {
             // Refresh graph settings
             var graphPane = new GraphPane
             {
                 Rect = turnoversGraph.GraphPane.Rect,
             };
-            graphPane.Title.Text = "Obroty" + " " + turnoversCalendarTable.SelectedItems[0].Text;
+            graphPane.Title.Text = "Obroty " + turnoversCalendarTable.SelectedItems[0].Text;
 
             switch ((CalendarHierarchy)turnoversCalendarTable.SelectedItems[0].Level)
             {
@@ -288,7 +287,7 @@ namespace SelroTro.TabelaObrotow
                 containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Gross].Text = brutto.ToDefaultUiFormat();
                 containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Margin].Text = marza.ToDefaultUiFormat();
                 containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.MarginPercent].Text = marzaProcent.ToDefaultUiFormat();
-                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Quantity].Text = ilosc.ToDefaultUiFormat(); ;
+                containerListViewItem.SubItems[(int)TurnoversTimePeriodColumns.Quantity].Text = ilosc.ToDefaultUiFormat();
             }
             turnoversByTimePeriodsTable.EndUpdate();
             // Selecting the first row triggers that row's selection handlers, which refresh
@@ -610,11 +609,11 @@ namespace SelroTro.TabelaObrotow
                 switch (_turnoversGrouping)
                 {
                     case TurnoversGrouping.Contractors:
-                        ContainerListViewItem contractorItem = this.turnoversDetailsTable.Items[0];
-                        this.FetchTurnoversForTurnoverDetailsTable(contractorItem.Items);
+                        ContainerListViewItem contractorItem = turnoversDetailsTable.Items[0];
+                        FetchTurnoversForTurnoverDetailsTable(contractorItem.Items);
                         break;
                     case TurnoversGrouping.Prefixes:
-                        this.SetTurnoverDetailsSum();
+                        SetTurnoverDetailsSum();
                         break;
                 }
 
@@ -634,8 +633,7 @@ namespace SelroTro.TabelaObrotow
                 return;
             }
             turnoversDetailsTable.AllowMultiSelect = false;
-            // Both branches yield the whole text, because Substring(0) returns the full string.
-            string text = contractorSearchTextBox.Text.IndexOf(',') == -1 ? contractorSearchTextBox.Text : contractorSearchTextBox.Text.Substring(0);
+            string text = contractorSearchTextBox.Text;
             bool located = containerListViewItem.Locate(text, true, true, false, false);
             turnoversDetailsTable.BeginUpdate();
             int number = -1;

@@ -374,7 +374,7 @@ namespace SelroTro.TabelaObrotow
             ToolStripItem? selectedDepot = null;
 
             // A branch id of 0 stands for all branches.
-            DataTable depots = CLMagazyn.GetActiveDepots(_branchId == 0 ? 0 : _branchId);
+            DataTable depots = CLMagazyn.GetActiveDepots(_branchId);
             foreach (DataRow dep in depots.Rows)
             {
                 ToolStripItem item = depotsDropDownButton.DropDownItems.Add(dep["nazwa"].ToString()!);
@@ -461,7 +461,7 @@ namespace SelroTro.TabelaObrotow
             // year. A year row is added even when none of its months pass the bounds check.
             while (startingYear <= DateTime.Now.Year)
             {
-                ContainerListViewItem? yearsRow = new ContainerListViewItem(startingYear.ToString())
+                ContainerListViewItem yearsRow = new ContainerListViewItem(startingYear.ToString())
                 {
                     Font = _titleFont
                 };
@@ -474,7 +474,7 @@ namespace SelroTro.TabelaObrotow
                     if (IsDateOutOfBounds(new DateTime(startingYear, month, 1)))
                         break;
 
-                    ContainerListViewItem? monthRow = new ContainerListViewItem(((Month)month).ToString())
+                    ContainerListViewItem monthRow = new ContainerListViewItem(((Month)month).ToString())
                     {
                         Font = _normalFont
                     };

@@ -44,16 +44,11 @@ namespace SelroTro.TabelaObrotow
 
       ZWObroty zwObroty = new ZWObroty();
 
-      DateTime daDataDo = dataDo;
-      DateTime dnDzisiaj = DateTime.Now;
-
       // An end date of today or later is moved back to yesterday. For example, opening the window
       // on 10 May with an end date of 31 May fetches data up to 9 May.
-      if (daDataDo >= dnDzisiaj.Date)
+      if (dataDo >= DateTime.Now.Date)
       {
-        dnDzisiaj = DateTime.Now;
-        dnDzisiaj = dnDzisiaj.AddDays(-1);
-        dataDo = dnDzisiaj.Date;
+        dataDo = DateTime.Now.AddDays(-1).Date;
       }
 
       // One prefix is passed, with an empty int array as the last argument.

@@ -1,5 +1,3 @@
-using SelroTro.TabelaObrotow.Models.Contractor;
-
 namespace SelroTro.TabelaObrotow.Models.Contractor
 {
     /// <summary>
