@@ -557,7 +557,7 @@ namespace SelroTro.TabelaObrotow
 
         private void ShowTurnoverDetailsGraph()
         {
-            // There is no graph without a details selection or for a calendar row at level 4.
+            // There is no graph without a details selection or for a day row of the calendar.
             if (turnoversDetailsTable.SelectedItems.Count == 0 || (CalendarHierarchy)turnoversCalendarTable.SelectedItems[0].Level == CalendarHierarchy.Days)
             {
                 return;
@@ -571,7 +571,7 @@ namespace SelroTro.TabelaObrotow
                 return;
             }
 
-            // For the sum row, a level-1 calendar selection graphs its own children. A deeper
+            // For the sum row, the calendar's total row graphs its own children. A deeper
             // selection graphs its siblings through the parent.
             if (selectedDetailsItem.Text == Properties.Resources.Sum_Column)
             {

@@ -46,7 +46,7 @@ namespace SelroTro.TabelaObrotow
             var selectedItem = turnoversCalendarTable.SelectedItems[0];
             var parentItem = selectedItem.ParentItem;
 
-            // A year row, or an expanded row, refreshes its own children. A collapsed month or day
+            // The total row or an expanded row refreshes its own children. A collapsed month or day
             // refreshes its parent's children, so the siblings shown in the graph stay current.
             if ((CalendarHierarchy)selectedItem.Level == CalendarHierarchy.Overall || selectedItem.Expanded)
             {
@@ -257,7 +257,7 @@ namespace SelroTro.TabelaObrotow
         }
 
         /// <summary>
-        /// A year row graphs its months. Any deeper row graphs its siblings under its parent.
+        /// The total row graphs its years. Any deeper row graphs its siblings under its parent.
         /// </summary>
         private ContainerListViewItemCollection GetDataFromTurnoversCalendarTableForGraph()
         {

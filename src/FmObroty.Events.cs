@@ -48,9 +48,9 @@ namespace SelroTro.TabelaObrotow
                         // Of the two columns at Count - 10 and Count - 9, only one is shown,
                         // chosen by the global net/gross flag. Moving or adding trailing columns
                         // shifts these offsets.
-                        if (column.Index == turnoversDetailsTable.Columns.Count - 9)
+                        if (column.Index == turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Gross)
                             column.Visible = !CLOgolne.NettoBrutto;
-                        else if (column.Index == turnoversDetailsTable.Columns.Count - 10)
+                        else if (column.Index == turnoversDetailsTable.Columns.Count - (int)TurnoversColumns.Net)
                             column.Visible = CLOgolne.NettoBrutto;
                         else
                             column.Visible = true;
